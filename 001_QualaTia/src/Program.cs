@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.WindowsCE.Forms;
+
+using GarroTo.Controls;
+using GarroTo.Tools;
+
+namespace QualaTia
+{
+	internal static class Program
+	{
+		[MTAThread]
+		static void Main()	{
+			Application.Run(new FormTheMain());
+		}
+	}
+}
