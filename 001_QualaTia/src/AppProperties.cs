@@ -61,7 +61,7 @@ namespace QualaTia
 		public static bool NightDriving = true;
 		public static bool EventsLogVisible = false;
 		public static int TripCompLogPanSize = 0;
-		public static BrickValAlignment TripCompCellsAlignment = BrickValAlignment.Middle;
+		public static BrickValAlignment TripCompCellsAlignment = BrickValAlignment.Center;
         public static FormTripComp.AlarmOnParams TripCompAlarmOnParams = FormTripComp.AlarmOnParams.DiagOnly;
 
 		/// <summary>Папка с exe-файлом программы</summary>

@@ -4,6 +4,8 @@ using GarroTo.Tools;
 
 namespace QualaTia
 {
+	public delegate void ECUEvent();
+
 	public static class ECUDataGateway
 	{
 		#region Variables

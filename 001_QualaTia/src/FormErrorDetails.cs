@@ -39,11 +39,11 @@ namespace QualaTia
 					default:
 					case (int)QualaTia.ScanProc.ErrorStatus.Error:
 					case (int)QualaTia.ScanProc.ErrorStatus.Sporadic:
-						reportTitleComment.IconType = GarroTo.Controls.Icons.IconType.error;
+						reportTitleComment.IconType = GarroTo.Controls.Icons.IconType.Error;
 						break;
 					case (int)QualaTia.ScanProc.ErrorStatus.New:
 					case (int)QualaTia.ScanProc.ErrorStatus.Forgot:
-						reportTitleComment.IconType = GarroTo.Controls.Icons.IconType.notify;
+						reportTitleComment.IconType = GarroTo.Controls.Icons.IconType.Notify;
 						break;
 				}
 			}
@@ -113,7 +113,7 @@ namespace QualaTia
       this.reportTitleComment.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
       resources.ApplyResources(this.reportTitleComment, "reportItemCommentTitle");
       this.reportTitleComment.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
-      this.reportTitleComment.IconType = GarroTo.Controls.Icons.IconType.error;
+      this.reportTitleComment.IconType = GarroTo.Controls.Icons.IconType.Error;
       this.reportTitleComment.Name = "reportItemCommentTitle";
       this.reportTitleComment.PaddingUnscaled = 2;
       // 
@@ -137,7 +137,7 @@ namespace QualaTia
       this.reportTitleDescr.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
       resources.ApplyResources(this.reportTitleDescr, "reportItem1");
       this.reportTitleDescr.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
-      this.reportTitleDescr.IconType = GarroTo.Controls.Icons.IconType.info;
+      this.reportTitleDescr.IconType = GarroTo.Controls.Icons.IconType.Info;
       this.reportTitleDescr.Name = "reportItem1";
       this.reportTitleDescr.PaddingUnscaled = 2;
       // 

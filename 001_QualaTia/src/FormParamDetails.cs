@@ -258,7 +258,7 @@ namespace QualaTia
    {
       InitializeComponent();
       
-      CtrlsUtils.AdjustFormScale(this);
+      CtrlsUtils.AdjustFormScale(this, 96);
       
       if (!ShellStuff.IsPlatformCE() || ShellStuff.IsPlatformClearCE())
       {

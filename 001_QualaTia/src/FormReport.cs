@@ -9,11 +9,11 @@ using QualaTia.ScanProc;
 using QualaTia.InfoProviders;
 using GarroTo.Tools;
 using GarroTo.Controls;
-using GarroTo.Controls.Icons;
+using IconType = GarroTo.Controls.Icons.IconType;
 
 namespace QualaTia
 {
-	public class FormReport : GarroTo.Controls.UniForm
+	public class FormReport : QualaTia.UniForm
 	{
 		#region Fields
 
@@ -317,7 +317,7 @@ namespace QualaTia
 			this.reportTitle3.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
 			resources.ApplyResources(this.reportTitle3, "reportTitle3");
 			this.reportTitle3.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
-			this.reportTitle3.IconType = GarroTo.Controls.Icons.IconType.report;
+			this.reportTitle3.IconType = GarroTo.Controls.Icons.IconType.Report;
 			this.reportTitle3.Name = "reportTitle3";
 			this.reportTitle3.PaddingUnscaled = 2;
 			// 
@@ -335,7 +335,7 @@ namespace QualaTia
 			this.reportTitle_Comment.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
 			resources.ApplyResources(this.reportTitle_Comment, "reportTitle_Comment");
 			this.reportTitle_Comment.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
-			this.reportTitle_Comment.IconType = GarroTo.Controls.Icons.IconType.report;
+			this.reportTitle_Comment.IconType = GarroTo.Controls.Icons.IconType.Report;
 			this.reportTitle_Comment.Name = "reportTitle_Comment";
 			this.reportTitle_Comment.PaddingUnscaled = 2;
 			// 
@@ -346,7 +346,7 @@ namespace QualaTia
 			this.reportTitle4.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
 			resources.ApplyResources(this.reportTitle4, "reportTitle4");
 			this.reportTitle4.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
-			this.reportTitle4.IconType = GarroTo.Controls.Icons.IconType.report;
+			this.reportTitle4.IconType = GarroTo.Controls.Icons.IconType.Report;
 			this.reportTitle4.Name = "reportTitle4";
 			this.reportTitle4.PaddingUnscaled = 2;
 			// 
@@ -357,7 +357,7 @@ namespace QualaTia
 			this.reportTitle2.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
 			resources.ApplyResources(this.reportTitle2, "reportTitle2");
 			this.reportTitle2.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
-			this.reportTitle2.IconType = GarroTo.Controls.Icons.IconType.report;
+			this.reportTitle2.IconType = GarroTo.Controls.Icons.IconType.Report;
 			this.reportTitle2.Name = "reportTitle2";
 			this.reportTitle2.PaddingUnscaled = 2;
 			// 
@@ -368,7 +368,7 @@ namespace QualaTia
 			this.reportTitle1.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
 			resources.ApplyResources(this.reportTitle1, "reportTitle1");
 			this.reportTitle1.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
-			this.reportTitle1.IconType = GarroTo.Controls.Icons.IconType.report;
+			this.reportTitle1.IconType = GarroTo.Controls.Icons.IconType.Report;
 			this.reportTitle1.Name = "reportTitle1";
 			this.reportTitle1.PaddingUnscaled = 2;
 			// 
@@ -379,7 +379,7 @@ namespace QualaTia
 			this.rtTitle.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
 			resources.ApplyResources(this.rtTitle, "rtTitle");
 			this.rtTitle.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
-			this.rtTitle.IconType = GarroTo.Controls.Icons.IconType.report;
+			this.rtTitle.IconType = GarroTo.Controls.Icons.IconType.Report;
 			this.rtTitle.Name = "rtTitle";
 			this.rtTitle.PaddingUnscaled = 2;
 			// 
@@ -551,13 +551,13 @@ namespace QualaTia
 						continue;
 					}
 				}
-				IconType it = IconType.info;
+				IconType it = IconType.Info;
 				switch(e.type) {
 					case EventType.Warning:
-						it = IconType.warning;
+						it = IconType.Warning;
 						break;
 					case EventType.Error:
-						it = IconType.error;
+						it = IconType.Error;
 						break;
 				}
 				this.LogFrame.Records.Add(new ReportRecord(e.dt.ToString("HH:mm:ss - dd MMMM yyyy"), e.text, it));

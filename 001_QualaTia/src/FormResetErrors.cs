@@ -8,7 +8,6 @@ using GarroTo.Tools;
 using GarroTo.Controls;
 using GarroTo.Controls.Diagrams;
 
-using QualaTia.Controls;
 using QualaTia.ScanProc;
 
 namespace QualaTia
@@ -32,7 +31,7 @@ public class FormResetErrors: UniForm
    {
       InitializeComponent();
 
-      CtrlsUtils.AdjustFormScale(this);
+      CtrlsUtils.AdjustFormScale(this, 96);
       CtrlsUtils.AlignControl(panelResetErrors);
       CtrlsUtils.AlignControl(panelInformer);
 

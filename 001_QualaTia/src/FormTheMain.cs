@@ -336,7 +336,7 @@ namespace QualaTia
         if (SystemMetrics.ScreenWidth > 320 || SystemMetrics.ScreenHeight > 320)
         {
           GraphUtils.PixelsScaleFactor = 2;
-          Icons.DefaultIconSize = Icons.IconSize.Big;
+          Icons.DefaultIconSize = Icons.IconSize.Medium;
         }
       }
 
@@ -374,7 +374,7 @@ namespace QualaTia
       if (AppProperties.AdapterSerialNo.Length > 0 &&
           AppProperties.COMPortNo != -1)
       {
-        taskMan.Run(TaskIds.TaskConnect);
+        taskMan.Run(TaskMan.TASKID_CONNECT);
       }
 
       isAppStarted = true;
@@ -543,14 +543,14 @@ namespace QualaTia
       {
         switch (AppProperties.AutoStartTask)
         {
-          case AppProperties.AutoStartTaskIdx.QualaTia:
-            taskMan.Run(TaskIds.TaskQualaTia);
+          case AppProperties.AUTOSTART_DIAGNOSTIC:
+            taskMan.Run(TaskMan.TASKID_DIAG);
             break;
-          case AppProperties.AutoStartTaskIdx.WarmUp:
-            taskMan.Run(TaskIds.TaskWarmUp);
+          case AppProperties.AUTOSTART_WARMUP:
+            taskMan.Run(TaskMan.TASKID_WARMUP);
             break;
-          case AppProperties.AutoStartTaskIdx.TripCounter:
-            taskMan.Run(TaskIds.TaskTripComp);
+          case AppProperties.AUTOSTART_TRIPCOMP:
+            taskMan.Run(TaskMan.TASKID_TRIPCOMP);
             break;
           default:
             break;
@@ -598,7 +598,7 @@ namespace QualaTia
 
     private void miConnect_Click(object sender, System.EventArgs e)
     {
-      taskMan.Run(TaskIds.TaskConnect);
+      taskMan.Run(TaskMan.TASKID_CONNECT);
     }
 
     private void miDisconnect_Click(object sender, System.EventArgs e)
@@ -621,17 +621,17 @@ namespace QualaTia
        return;
       }
 
-     taskMan.Run(TaskIds.TaskQualaTia);
+     taskMan.Run(TaskMan.TASKID_DIAG);
     }
 
     private void miTripComp_Click(object sender, System.EventArgs e)
     {
-      taskMan.Run(TaskIds.TaskTripComp);
+      taskMan.Run(TaskMan.TASKID_TRIPCOMP);
     }
 
     private void miWarmUp_Click(object sender, System.EventArgs e)
     {
-      taskMan.Run(TaskIds.TaskWarmUp);
+      taskMan.Run(TaskMan.TASKID_WARMUP);
     }
 
     private void miReports_Click(object sender, System.EventArgs e)

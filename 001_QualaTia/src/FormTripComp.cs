@@ -615,9 +615,9 @@ public class FormTripComp : UniForm, ScanExecutorForm {
       rt.BackColor = reportTitleSample.BackColor;
       rt.Value = te.dt.ToString("HH:mm:ss - dd MMMM yyyy");
       switch (te.type) {
-        case EventType.Info: rt.IconType = GarroTo.Controls.Icons.IconType.GreenArrow; break;
-        case EventType.Warning: rt.IconType = GarroTo.Controls.Icons.IconType.YellowWarn; break;
-        case EventType.Error: rt.IconType = GarroTo.Controls.Icons.IconType.RedErr; break;
+        case EventType.Info: rt.IconType = GarroTo.Controls.Icons.IconType.Info; break;
+        case EventType.Warning: rt.IconType = GarroTo.Controls.Icons.IconType.Warning; break;
+        case EventType.Error: rt.IconType = GarroTo.Controls.Icons.IconType.Error; break;
       }
       rt.Dock = DockStyle.Top;
       panEventsLog.Controls.Add(rt);
@@ -1242,7 +1242,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     this.reportTitleSample.BackLightColorRight = System.Drawing.Color.FromArgb(((int)(((byte)(230)))), ((int)(((byte)(240)))), ((int)(((byte)(240))))); 
     resources.ApplyResources(this.reportTitleSample, "reportTitleSample");
     this.reportTitleSample.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(64)))), ((int)(((byte)(80)))), ((int)(((byte)(80)))));
-    this.reportTitleSample.IconType = GarroTo.Controls.Icons.IconType.GreenArrow;
+    this.reportTitleSample.IconType = GarroTo.Controls.Icons.IconType.Info;
     this.reportTitleSample.Name = "reportTitleSample";
     this.reportTitleSample.PaddingUnscaled = 2;
     // 

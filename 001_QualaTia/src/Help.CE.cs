@@ -1,4 +1,3 @@
-using Microsoft.WindowsCE.Forms;
 using GarroTo.Tools;
 
 namespace QualaTia

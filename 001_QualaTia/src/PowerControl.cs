@@ -5,6 +5,8 @@ using GarroTo.Tools;
 
 namespace QualaTia
 {
+	public delegate void PowerEvent();
+
 	class PowerControl
 	{
 		#region Static members

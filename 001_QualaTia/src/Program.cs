@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.WindowsCE.Forms;
 
 using GarroTo.Controls;
 using GarroTo.Tools;

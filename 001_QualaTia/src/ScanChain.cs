@@ -191,6 +191,7 @@ namespace QualaTia
 
 				Thread.Sleep(50);
 			}
+			ExitProcessingLoop();
 		}
 
 		public bool ConnectionWithAdapterIsAlive()

@@ -150,8 +150,16 @@ namespace QualaTia
 			if (theTask != null)
 			{
             	timerTask.Enabled = true;
-				UniForm.ShowDialogOnce(theTask);
+				UniForm.ShowDialogOnce((UniForm)theTask);
             	f.Focus();
+			}
+
+			if (taskID == TASKID_CONNECT)
+			{
+				if (ScanChain.adapterIdentAccepted)
+					f.AdapterIdentSuccessed();
+				else
+					f.AdapterIdentFailed();
 			}
 
             taskID = TASKID_NONE;

@@ -66,6 +66,19 @@ namespace QualaTia
 
 		public static bool allowedPauseOnInit = false;
 
+		public enum AdapterTypes
+		{
+			INTERNAL = 1
+		}
+		public enum ComPortSupport
+		{
+			P232 = 1
+		}
+		public enum USBSupport
+		{
+			FTDI = 1
+		}
+
 		public struct CompatibleAdapterInfo
 		{
 			public int hardwareType;
@@ -77,6 +90,11 @@ namespace QualaTia
 				hardwareType = hwType;
 				protocolType = prType;
 				firmwareMinVers = fwMinVers;
+			}
+
+			public CompatibleAdapterInfo(AdapterTypes hwType, ComPortSupport prType, USBSupport fwMinVers)
+				: this((int)hwType, (int)prType, (int)fwMinVers)
+			{
 			}
 		}
 		public static CompatibleAdapterInfo[] adaptersCompatible = new CompatibleAdapterInfo[]{new CompatibleAdapterInfo(0, 0, 0)};

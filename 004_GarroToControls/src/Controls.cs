@@ -466,7 +466,11 @@ namespace GarroTo.Controls
             /// <summary>ERROR icon</summary>
             Error,
             /// <summary>REPORT icon</summary>
-            Report
+            Report,
+            /// <summary>NOTIFY icon</summary>
+            Notify,
+            /// <summary>COG icon</summary>
+            Cog,
         }
 
         /// <summary>Default icon size</summary>
@@ -530,6 +534,12 @@ namespace GarroTo.Controls
                     break;
                 case IconType.Report:
                     sz = "iconReport";
+                    break;
+                case IconType.Notify:
+                    sz = "iconNotify";
+                    break;
+                case IconType.Cog:
+                    sz = "iconCog";
                     break;
             }
             switch (iSz)

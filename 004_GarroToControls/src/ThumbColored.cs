@@ -24,6 +24,14 @@ namespace GarroTo.Controls
         Yellow,
         /// <summary>Sea colored</summary>
         Sea,
+        /// <summary>Red colored</summary>
+        Red,
+        /// <summary>Silver colored</summary>
+        Silver,
+        /// <summary>Olive colored</summary>
+        Olive,
+        /// <summary>Blue colored</summary>
+        Blue,
     }
 
     /// <summary>
@@ -40,7 +48,7 @@ namespace GarroTo.Controls
     }
 
     /// <summary>
-    /// Thumb with selectable color style: gray, sea, sepia or yellow.
+    /// Thumb with selectable color style: gray, sea, sepia, yellow, red, silver, olive or blue.
     /// </summary>
     public class ThumbColored : Thumb
     {
@@ -94,7 +102,7 @@ namespace GarroTo.Controls
 
             if (bgBitmap == null)
             {
-                // A resource manager is created for each load. A style outside the four cases
+                // A resource manager is created for each load. A style outside these cases
                 // leaves bgBitmap null.
                 ResourceManager rm = new ResourceManager("GarroTo.Controls.Thumbs", Assembly.GetExecutingAssembly());
                 switch (thumbColor)
@@ -110,6 +118,18 @@ namespace GarroTo.Controls
                         break;
                     case ThumbColorStyle.Yellow:
                         bgBitmap = (System.Drawing.Bitmap)rm.GetObject("thumbBGYellow");
+                        break;
+                    case ThumbColorStyle.Red:
+                        bgBitmap = (System.Drawing.Bitmap)rm.GetObject("thumbBGRed");
+                        break;
+                    case ThumbColorStyle.Silver:
+                        bgBitmap = (System.Drawing.Bitmap)rm.GetObject("thumbBGSilver");
+                        break;
+                    case ThumbColorStyle.Olive:
+                        bgBitmap = (System.Drawing.Bitmap)rm.GetObject("thumbBGOlive");
+                        break;
+                    case ThumbColorStyle.Blue:
+                        bgBitmap = (System.Drawing.Bitmap)rm.GetObject("thumbBGBlue");
                         break;
                 }
             }

@@ -88,4 +88,26 @@ namespace QualaTia.InfoCells {
 				: ((AlarmIfLower && ((double)ii < ValidMin)) && (AlarmIfHigher && ((double)ii > ValidMax)));
 		}
 	}
+
+	public enum MinMaxAlarmControllerSubtype {
+		MinMax,
+		MinOnly,
+		MaxOnly,
+	}
+
+	/// <summary>
+	/// Alarm when the value is lower than the bound.
+	/// </summary>
+	public class MinAlarmController : MinMaxAlarmController {
+		public MinAlarmController(double validMin, bool alarmIfLower)
+			: base(validMin, alarmIfLower, 0, false, MinMaxAlarmControllerSubtype.MinOnly) { }
+	}
+
+	/// <summary>
+	/// Alarm when the value is higher than the bound.
+	/// </summary>
+	public class MaxAlarmController : MinMaxAlarmController {
+		public MaxAlarmController(double validMax, bool alarmIfHigher)
+			: base(0, false, validMax, alarmIfHigher, MinMaxAlarmControllerSubtype.MaxOnly) { }
+	}
 }

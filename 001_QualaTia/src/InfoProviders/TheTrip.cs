@@ -304,12 +304,12 @@ namespace QualaTia.InfoProviders
 					// Once past the trip distance, the totals freeze at the actual values and
 					// nothing remains. Both time alarms are raised to signal that the trip is
 					// finished.
-					iiTimeTotal.Set(iiTimeWent);
+					iiTimeTotal.Set((double)iiTimeWent);
 					iiTimeLeft.Set(0L);
 					((ManualAlarmController)iiTimeLeft.AC).InAlarmZone = true;
 					iiEndTime.Set(misum.endDateTime);
 					((ManualAlarmController)iiEndTime.AC).InAlarmZone = true;
-					iiFuelRequiredTotal.Set(iiFuelConsumed);
+					iiFuelRequiredTotal.Set((double)iiFuelConsumed);
 					iiFuelRequiredLeft.Set(0L);
 					iiMoneyRequiredTotal.Set(iiMoneyConsumed,2);
 				}

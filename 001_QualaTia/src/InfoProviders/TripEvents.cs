@@ -12,6 +12,14 @@ using System.Xml;
 
 namespace QualaTia.InfoProviders
 {
+	/// <summary>Type of a trip event, stored as its number in the trip files</summary>
+	public enum EventType
+	{
+		Info,
+		Warning,
+		Error,
+	}
+
 	/// <summary>
 	/// Represents a single trip event
 	/// </summary>

@@ -8,7 +8,7 @@ namespace QualaTia.ScanChains
 	// идёт в отдельном треде, однако модификация результатов - в нашем треде
 	internal class Warmup : ScanChain
 	{
-		public Warmup(QualaTia.ScanProc.Warmup procWarmup) : base(new QualaTia.ScanProc.ScanProcessor[] { procWarmup }, true)
+		public Warmup(QualaTia.ScanProc.Warmup procWarmup) : base(new QualaTia.ScanProcessor[] { procWarmup }, true)
 		{	}
 
 		#region ScanChain implementation:

@@ -4,10 +4,18 @@ using QualaTia.InfoCells;
 using QualaTia;
 using QualaTia.ScanProc;
 using GarroTo.Tools;
-using QualaTia.Devices;
 
 namespace QualaTia.ScanProc
 {
+	/// <summary>Severity of an error as the errors table gives it (ErrorsTableItem.type)</summary>
+	public enum ErrorStatus
+	{
+		Error = Errors.ERRTYPE_HARD,
+		Sporadic = Errors.ERRTYPE_MEDIUM,
+		New = Errors.ERRTYPE_SEMISOFT,
+		Forgot = Errors.ERRTYPE_SOFT,
+	}
+
 	public abstract class Errors: ScanProcessor, InfoProvider
 	{
 		public enum ScanMode
@@ -21,6 +29,7 @@ namespace QualaTia.ScanProc
 
 		public enum ErrorsClearResult
 		{
+			NotSend,
 			Successed,
 			NotReady,
 			Failed,

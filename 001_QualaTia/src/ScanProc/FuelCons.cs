@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using GarroTo.Tools;
-using GarroTo.Localizing;
 using QualaTia.InfoCells;
 
 namespace QualaTia.ScanProc
@@ -262,7 +261,7 @@ namespace QualaTia.ScanProc
         /// </summary>
         void UpdateInfoItems()
         {
-            this.iiECUOnline.Set(this.countNotRead < 3 && !this.ScanChain.connectionRestoring);
+            this.iiECUOnline.Set(this.countNotRead < 3 && !ScanChain.connectionRestoring);
             if (this.dataReadNow)
             {
                 this.iiSpeed.Set(this.lastPickSpeed, 0);

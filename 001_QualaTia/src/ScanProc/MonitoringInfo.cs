@@ -10,7 +10,6 @@ using System.Xml;
 using System.Windows.Forms;
 
 using GarroTo.Tools;
-using QualaTia.ECU;
 
 namespace QualaTia.ScanProc
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GarroTo.Tools;
-using GarroTo.Localizing;
 using QualaTia.InfoCells;
 
 namespace QualaTia.ScanProc

@@ -6,7 +6,7 @@ namespace QualaTia.ScanProc.DEMO {
     public static void TuneUp ()
     {
       VersionInfo.strCompatibleEngines = "Демо-версия, тип двигателя не определен";
-      VersionInfo.editionCurrent = VersionInfo.Edition.Professional;
+      VersionInfo.editionCurrent = VersionInfo.Edition.DEMO;
       VersionInfo.protocolsSupported = new VersionInfo.ECUProtocols [] {};
       VersionInfo.adaptersCompatible = new VersionInfo.CompatibleAdapterInfo [1] {
         new VersionInfo.CompatibleAdapterInfo (
