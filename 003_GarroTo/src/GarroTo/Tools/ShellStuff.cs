@@ -40,6 +40,7 @@ namespace GarroTo.Tools{
 		public const int SM_CXSCREEN = 0;
 		public const int SM_CYSCREEN = 1;
 		
+		[StructLayout(LayoutKind.Sequential)]
 		public class ProcessInfo{
 			public IntPtr	hProcess;
 			public IntPtr	hThread;
