@@ -162,6 +162,7 @@ namespace QualaTia
             // 
             resources.ApplyResources(this.textBox_SN1, "textBox_SN1");
             this.textBox_SN1.Name = "textBox_SN1";
+            this.textBox_SN1.TextChanged += new System.EventHandler(this.DemoBox_OnTextChanged);
             // 
             // label5
             // 
@@ -191,11 +192,13 @@ namespace QualaTia
             // 
             resources.ApplyResources(this.textBox_SN4, "textBox_SN4");
             this.textBox_SN4.Name = "textBox_SN4";
+            this.textBox_SN4.TextChanged += new System.EventHandler(this.DemoBox_OnTextChanged);
             // 
             // textBox_SN2
             // 
             resources.ApplyResources(this.textBox_SN2, "textBox_SN2");
             this.textBox_SN2.Name = "textBox_SN2";
+            this.textBox_SN2.TextChanged += new System.EventHandler(this.DemoBox_OnTextChanged);
             // 
             // label1
             // 
@@ -206,6 +209,7 @@ namespace QualaTia
             // 
             resources.ApplyResources(this.textBox_SN3, "textBox_SN3");
             this.textBox_SN3.Name = "textBox_SN3";
+            this.textBox_SN3.TextChanged += new System.EventHandler(this.DemoBox_OnTextChanged);
             // 
             // label4
             // 
@@ -333,6 +337,7 @@ namespace QualaTia
             // 
             resources.ApplyResources(this.textBox_SpeedCalibrationValue, "textBox_SpeedCalibrationValue");
             this.textBox_SpeedCalibrationValue.Name = "textBox_SpeedCalibrationValue";
+            this.textBox_SpeedCalibrationValue.KeyDown += new System.Windows.Forms.KeyEventHandler(this.numericTextBox_KeyDown);
             // 
             // reportItem3
             // 
@@ -352,6 +357,7 @@ namespace QualaTia
             // 
             resources.ApplyResources(this.textBox_FCCalibrationValue, "textBox_FCCalibrationValue");
             this.textBox_FCCalibrationValue.Name = "textBox_FCCalibrationValue";
+            this.textBox_FCCalibrationValue.KeyDown += new System.Windows.Forms.KeyEventHandler(this.numericTextBox_KeyDown);
             // 
             // reportItem4
             // 
