@@ -656,7 +656,19 @@ namespace QualaTia
 
     private void FormTheMain_EnabledChanged(object sender, EventArgs e)
     {
-      miExit_Click(sender, null);
+      // A modal dialog disables the main window while it is open (Mono raises this event then):
+      // look once the dialog is up, and exit only when the window is disabled without one
+      BeginInvoke(new EventHandler(ExitIfDisabled));
+    }
+
+    private void ExitIfDisabled(object sender, EventArgs e)
+    {
+      foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+        if (f != this && f.Modal)
+          return;
+
+      if (!Enabled)
+        miExit_Click(sender, null);
     }
     #endregion
 
