@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Threading;
+using QualaTia.ScanProc;
+
+namespace QualaTia.Tests
+{
+	/// <summary>
+	/// Test helper: loads the DEMO scan-processor library the way the main window does (TaskMan)
+	/// and connects to its adapter through the program's own Connect processor.
+	/// </summary>
+	internal static class DemoHost
+	{
+		public static void Connect()
+		{
+			if (FormTheMain.taskMan == null)
+				FormTheMain.taskMan = new TaskMan(null);
+			AppProperties.AdapterSerialNo = "DEMO-DEMO-DEMO-DEMO";
+			AppProperties.COMPortNo = 3;
+			if (ScanChain.adapterIdentAccepted && ECUDataGateway.thePort != null)
+				return;
+
+			Connect connect = new Connect();
+			ScanChain chain = new ScanChain(new ScanProcessor[] { connect }, true);
+			for (int i = 0; i < 200 && !Completed(connect); i++)
+				Thread.Sleep(100);
+			chain.Stop(true);
+		}
+
+		static bool Completed(Connect connect)
+		{
+			lock (connect.ScanDataLocker)
+				return connect.ProcessCompleted;
+		}
+
+		/// <summary>Waits until the condition holds, or gives up after the timeout.</summary>
+		public static bool WaitFor(Func<bool> condition, int timeoutMs)
+		{
+			for (int waited = 0; !condition(); waited += 50)
+			{
+				if (waited >= timeoutMs)
+					return false;
+				Thread.Sleep(50);
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Puts a recording "explorer" first on PATH, runs the action and returns the URLs that
+		/// the program handed to it.
+		/// </summary>
+		public static string CaptureOpenedUrl(Action action)
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "qt-explorer-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string log = Path.Combine(dir, "urls.txt");
+			File.WriteAllText(Path.Combine(dir, "explorer"), "#!/bin/sh\necho \"$1\" >> '" + log + "'\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(dir, "explorer")).WaitForExit();
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+			try
+			{
+				action();
+				WaitFor(() => File.Exists(log), 5000);
+				return File.Exists(log) ? File.ReadAllText(log).Trim() : null;
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+			}
+		}
+	}
+}
