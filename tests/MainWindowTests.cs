@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using GarroTo.Controls;
 using Xunit;
 
 namespace QualaTia.Tests
@@ -13,9 +15,141 @@ namespace QualaTia.Tests
 			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
+		static object Call(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+		}
+
 		static void Click(object form, string menuItem)
 		{
 			((MenuItem)Field(form, menuItem)).PerformClick();
+		}
+
+		static void SaveDemoSettings(int autoStartTask)
+		{
+			AppProperties.AdapterSerialNo = "DEMO-DEMO-DEMO-DEMO";
+			AppProperties.COMPortNo = 3;
+			AppProperties.AutoStartTask = autoStartTask;
+			AppProperties.Save();
+		}
+
+		/// <summary>
+		/// Runs the main window as Program.Main does; once the DEMO adapter is connected (by the
+		/// window's own connect task), hands the window to the check, which must end the run.
+		/// </summary>
+		static void RunMainWindow(Action<FormTheMain> whenConnected)
+		{
+			FormTheMain main = new FormTheMain();
+			Timer poll = new Timer();
+			poll.Interval = 100;
+			int ticks = 0;
+			poll.Tick += delegate
+			{
+				if (++ticks > 300)
+				{
+					poll.Stop();
+					Application.Exit();
+				}
+				else if (main.AdapterConnected && Application.OpenForms.Count == 1)
+				{
+					poll.Stop();
+					whenConnected(main);
+				}
+			};
+			poll.Start();
+			Application.Run(main);
+			Assert.True(ticks <= 300, "the main window did not connect");
+		}
+
+		[Fact]
+		public void Start_ConnectsByItselfAndEnablesTheModes()
+		{
+			SaveDemoSettings(AppProperties.AUTOSTART_NOTHING);
+			RunMainWindow(main =>
+			{
+				Call(main, "OnTimerStatus", null, EventArgs.Empty);
+				Assert.Equal(TxtLib.statusConnected, ((ThumbColored)Field(main, "control_StatusStr")).Text);
+				foreach (string button in new[] { "iconTripComp", "iconWarmup", "iconDiag" })
+					Assert.True(((Control)Field(main, button)).Enabled, button);
+				Click(main, "menuItmExit");
+			});
+		}
+
+		[Fact]
+		public void Disconnect_ClosesThePortAndDisablesTheModes()
+		{
+			SaveDemoSettings(AppProperties.AUTOSTART_NOTHING);
+			RunMainWindow(main =>
+			{
+				Click(main, "menuItem_Disconnect");
+				Call(main, "OnTimerStatus", null, EventArgs.Empty);
+				Assert.Null(ECUDataGateway.thePort);
+				Assert.False(main.AdapterConnected);
+				Assert.Equal(TxtLib.statusDisconnected, ((ThumbColored)Field(main, "control_StatusStr")).Text);
+				Assert.False(((Control)Field(main, "iconDiag")).Enabled);
+				Click(main, "menuItmExit");
+			});
+		}
+
+		[Fact]
+		public void Exit_EndsTheMainWindow()
+		{
+			SaveDemoSettings(AppProperties.AUTOSTART_NOTHING);
+			FormTheMain closed = null;
+			RunMainWindow(main =>
+			{
+				closed = main;
+				Click(main, "menuItmExit");
+			});
+			Assert.True(closed.IsDisposed || !closed.Visible);
+		}
+
+		[Fact]
+		public void Properties_OkSavesTheSettingsThatTheNextStartReads()
+		{
+			DemoHost.Connect();
+			ECUDataGateway.ClosePort();
+			SaveDemoSettings(AppProperties.AUTOSTART_NOTHING);
+			using (FormProperties props = new FormProperties(null))
+			{
+				((ComboBox)Field(props, "comboBox_PortIndex")).SelectedIndex = 7;
+				((ComboBox)Field(props, "combo_Autorun")).SelectedIndex = AppProperties.AUTOSTART_TRIPCOMP;
+				((TextBox)Field(props, "textBox_SpeedCalibrationValue")).Text = "1,25";
+				Call(props, "OnClose", props, new CancelEventArgs());
+			}
+			AppProperties.COMPortNo = -1;
+			AppProperties.AutoStartTask = AppProperties.AUTOSTART_NOTHING;
+			AppProperties.SpeedCalibrationValue = 1;
+
+			Assert.True(AppProperties.Load());
+			Assert.Equal("DEMO-DEMO-DEMO-DEMO", AppProperties.AdapterSerialNo);
+			Assert.Equal(7, AppProperties.COMPortNo);
+			Assert.Equal(AppProperties.AUTOSTART_TRIPCOMP, AppProperties.AutoStartTask);
+			Assert.Equal(1.25, AppProperties.SpeedCalibrationValue);
+		}
+
+		[Fact]
+		public void Properties_DemoEditionAcceptsOnlyTheDemoSerialNumber()
+		{
+			DemoHost.Connect();
+			Assert.True(AppProperties.IsSerialNumberValid("DEMO-DEMO-DEMO-DEMO"));
+			Assert.False(AppProperties.IsSerialNumberValid("ABCD-DEMO-DEMO-DEMO"));
+			Assert.False(AppProperties.IsSerialNumberValid("00:11:22:33:44:55:6"));
+		}
+
+		[Fact]
+		public void HelpAndVendorSite_OpenTheirPages()
+		{
+			DemoHost.Connect();
+			using (FormTheMain main = new FormTheMain())
+			{
+				string help = DemoHost.CaptureOpenedUrl(() => Click(main, "menuItem_Help"));
+				string dir = AppProperties.GetAppFolder();
+				Assert.Equal("file://" + dir + "\\Help.htm?Main_Contents", help);
+				Assert.Contains("id=\"Main_Contents\"", File.ReadAllText(Path.Combine(dir, "Help.htm")));
+				Assert.Equal("http://www.vendor-site.example/", DemoHost.CaptureOpenedUrl(() => Click(main, "menu_ItmQualaTiaRu")));
+				FormTheMain.taskMan.timerStarter.Enabled = false;
+			}
 		}
 
 		[Fact]
