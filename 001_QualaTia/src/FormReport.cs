@@ -587,7 +587,7 @@ namespace QualaTia
 				return;
 			}
 			//Формирование имени файла
-			string fileName = StrUtils.StrReplace(this.ti.Props.Title, Path.GetInvalidPathChars(), ' ').Trim();
+			string fileName = StrUtils.StrReplace(this.ti.Props.Title, Path.GetInvalidFileNameChars(), ' ').Trim();
 			if(fileName.Length == 0) {
 				fileName = TxtLib.word_Report;
 			}
@@ -617,7 +617,11 @@ namespace QualaTia
 		
 			Byte[] rtfInfo = new ASCIIEncoding().GetBytes(StrUtils.EncloseForRTFFile(str));
 			
-			string newFileName = sfDial.FileName + ".rtf";
+			// the dialog adds the filter's extension itself where it can (Mono, desktop Windows)
+			string newFileName = sfDial.FileName;
+			if(!newFileName.ToLower().EndsWith(".rtf")) {
+				newFileName += ".rtf";
+			}
 			try {
 				if(File.Exists(newFileName)) {
 					File.Delete(newFileName);
@@ -651,6 +655,7 @@ namespace QualaTia
                     this.ti.Save(this.ti.LoadedFrom);
                 }
                 this.reportItem_Comment.Text = frmcmt.Comment;
+                this.reportTitle_Comment.Visible = this.reportItem_Comment.Visible = this.panel_CommentSpacer.Visible = frmcmt.Comment.Trim() != "";
             }
             frmcmt.Dispose();
         }

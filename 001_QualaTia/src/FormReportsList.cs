@@ -278,6 +278,9 @@ namespace QualaTia
 				int nSelId = lvTrips.SelectedIndices[0];
 				TripInfo ti = TripsMan.LoadTrip(tripsList[nSelId].name);
 				UniForm.ShowDialogOnce(new FormReport(ti));
+				// a comment entered in the report
+				ListViewItem lvi = lvTrips.Items[nSelId];
+				lvi.SubItems[lvi.SubItems.Count - 1].Text = Comment2Title(ti.UserComment);
 			}
 		}
 		private void menuItemDelete_Click(object sender, System.EventArgs e)
