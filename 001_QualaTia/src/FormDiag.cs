@@ -309,6 +309,7 @@ namespace QualaTia
 			this.listView_Params.View = System.Windows.Forms.View.Details;
 			this.listView_Params.ItemActivate += new System.EventHandler( this.menuItem_ParamDetails_Click );
 			this.listView_Params.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler( this.listView_Params_ItemCheck );
+			this.listView_Params.KeyPress += new System.Windows.Forms.KeyPressEventHandler( this.FormDiag_KeyPress );
 			// 
 			// columnHeader_ParamName
 			// 
@@ -622,7 +623,7 @@ namespace QualaTia
 			Params.ParamInfo pInfo;
 			Params.ParamVal pVal;
 
-			lock( scanProcErrors.ScanDataLocker )
+			lock( scanProcParams.ScanDataLocker )
 			{
 				pInfo = scanProcParams.paramInfo[detailedParamIdx];
 				formParamDetails.infoBrickCurrentVal.Value = pInfo.valCurrent.strVal;
@@ -997,7 +998,9 @@ namespace QualaTia
 			System.Text.ASCIIEncoding encoder = new System.Text.ASCIIEncoding();
 			byte[] chData = encoder.GetBytes( StrUtils.EncloseForRTFFile( data ) );
 
-			string fPath = saveFileDlg.FileName + ".rtf";
+			string fPath = saveFileDlg.FileName;
+			if( !fPath.ToLower().EndsWith( ".rtf" ) )	// the dialog may have added it already
+				fPath += ".rtf";
 			try
 			{
 				if( System.IO.File.Exists( fPath ) )
@@ -1071,7 +1074,7 @@ namespace QualaTia
 			lock( scanProcErrors.ScanDataLocker )
 			{
 				int idx = listView_Errors.SelectedIndices[0];
-				if( scanProcErrors.errorInfo.Length <= idx )
+				if( scanProcErrors.errorsCount <= idx )
 					return;
 
 				errorInfo = scanProcErrors.errorInfo[idx];
