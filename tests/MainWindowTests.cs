@@ -34,31 +34,41 @@ namespace QualaTia.Tests
 		}
 
 		/// <summary>
-		/// Runs the main window as Program.Main does; once the DEMO adapter is connected (by the
-		/// window's own connect task), hands the window to the check, which must end the run.
+		/// Runs the main window as Program.Main does and calls the step on every tick of a timer
+		/// until it returns true; a step that ends the run must exit the program.
 		/// </summary>
-		static void RunMainWindow(Action<FormTheMain> whenConnected)
+		static void RunMainWindow(Func<FormTheMain, bool> step)
 		{
 			FormTheMain main = new FormTheMain();
 			Timer poll = new Timer();
 			poll.Interval = 100;
 			int ticks = 0;
+			Exception failure = null;
 			poll.Tick += delegate
 			{
-				if (++ticks > 300)
+				try
 				{
-					poll.Stop();
-					Application.Exit();
+					if (++ticks > 300)
+						throw new TimeoutException("the main window did not get there");
+					if (step(main))
+						poll.Stop();
 				}
-				else if (main.AdapterConnected && Application.OpenForms.Count == 1)
+				catch (Exception x)
 				{
 					poll.Stop();
-					whenConnected(main);
+					failure = x;
+					Application.Exit();
 				}
 			};
 			poll.Start();
 			Application.Run(main);
-			Assert.True(ticks <= 300, "the main window did not connect");
+			if (failure != null)
+				throw failure;
+		}
+
+		static bool Connected(FormTheMain main)
+		{
+			return main.AdapterConnected && Application.OpenForms.Count == 1;
 		}
 
 		[Fact]
@@ -67,11 +77,14 @@ namespace QualaTia.Tests
 			SaveDemoSettings(AppProperties.AUTOSTART_NOTHING);
 			RunMainWindow(main =>
 			{
+				if (!Connected(main))
+					return false;
 				Call(main, "OnTimerStatus", null, EventArgs.Empty);
 				Assert.Equal(TxtLib.statusConnected, ((ThumbColored)Field(main, "control_StatusStr")).Text);
 				foreach (string button in new[] { "iconTripComp", "iconWarmup", "iconDiag" })
 					Assert.True(((Control)Field(main, button)).Enabled, button);
 				Click(main, "menuItmExit");
+				return true;
 			});
 		}
 
@@ -81,6 +94,8 @@ namespace QualaTia.Tests
 			SaveDemoSettings(AppProperties.AUTOSTART_NOTHING);
 			RunMainWindow(main =>
 			{
+				if (!Connected(main))
+					return false;
 				Click(main, "menuItem_Disconnect");
 				Call(main, "OnTimerStatus", null, EventArgs.Empty);
 				Assert.Null(ECUDataGateway.thePort);
@@ -88,6 +103,7 @@ namespace QualaTia.Tests
 				Assert.Equal(TxtLib.statusDisconnected, ((ThumbColored)Field(main, "control_StatusStr")).Text);
 				Assert.False(((Control)Field(main, "iconDiag")).Enabled);
 				Click(main, "menuItmExit");
+				return true;
 			});
 		}
 
@@ -98,10 +114,35 @@ namespace QualaTia.Tests
 			FormTheMain closed = null;
 			RunMainWindow(main =>
 			{
+				if (!Connected(main))
+					return false;
 				closed = main;
 				Click(main, "menuItmExit");
+				return true;
 			});
 			Assert.True(closed.IsDisposed || !closed.Visible);
+		}
+
+		[Fact]
+		public void Autostart_StartsTheChosenTaskAfterTheFirstConnect()
+		{
+			SaveDemoSettings(AppProperties.AUTOSTART_DIAGNOSTIC);
+			bool started = false;
+			RunMainWindow(main =>
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f is FormDiag)
+					{
+						started = true;
+						f.Close();
+						return false;
+					}
+				if (!started || !Connected(main))
+					return false;
+				Click(main, "menuItmExit");
+				return true;
+			});
+			Assert.True(started);
 		}
 
 		[Fact]
