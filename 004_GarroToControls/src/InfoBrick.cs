@@ -178,7 +178,8 @@ namespace GarroTo.Controls {
         /// <param name="e"></param>
         protected override void OnLostFocus(EventArgs e) {
             base.OnLostFocus(e);
-            ((BricksPan)(this.Parent)).CancelDragging(this);
+            if (this.Parent != null) // a deleted brick loses its focus after it has left the panel
+                ((BricksPan)(this.Parent)).CancelDragging(this);
             needFullRepaint = true;
             Invalidate();
         }
@@ -278,7 +279,8 @@ namespace GarroTo.Controls {
                 w1 *= 2;
                 h1 *= 2;
             }
-            Bitmap bmp = new Bitmap(w1, h1);
+            // An RGB bitmap: the smoothing below writes pixels with no alpha (libgdiplus keeps it at 0 in an ARGB one)
+            Bitmap bmp = new Bitmap(w1, h1, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             Graphics g = Graphics.FromImage(bmp);
 
             g.Clear(clr3);
