@@ -127,7 +127,7 @@ namespace QualaTia.InfoProviders
 			iiFuelRequiredLeft = new InfoItem(this, "FuelRequiredLeft", TxtLib.groupInfoItem_Fuel, TxtLib.titleInfoItem_TheTrip_FuelRequiredLeft, "", TxtLib.mUnit_Litres, null);
 			iiFuelRequiredTotal = new InfoItem(this, "FuelRequiredTotal", TxtLib.groupInfoItem_Fuel, TxtLib.titleInfoItem_TheTrip_FuelRequiredTotal, "", TxtLib.mUnit_Litres, new MaxAlarmController(0, false));
 			iiMoneyConsumed = new InfoItem(this, "MoneyConsumed", TxtLib.groupInfoItem_Fuel, TxtLib.titleInfoItem_TheTrip_MoneyConsumed, "", TxtLib.mUnit_Money, new MaxAlarmController(0, false));
-			iiMoneyRequiredTotal = new InfoItem(this, "MoneyConsumed", TxtLib.groupInfoItem_Fuel, TxtLib.titleInfoItem_TheTrip_MoneyRequiredTotal, "", TxtLib.mUnit_Money, new MaxAlarmController(0, false));
+			iiMoneyRequiredTotal = new InfoItem(this, "MoneyRequiredTotal", TxtLib.groupInfoItem_Fuel, TxtLib.titleInfoItem_TheTrip_MoneyRequiredTotal, "", TxtLib.mUnit_Money, new MaxAlarmController(0, false));
 			
 			iiLostSeconds = new ShortTimeSpanInfoItem(this, "LostSeconds", TxtLib.groupInfoItem_Loses, TxtLib.titleInfoItem_TheTrip_LostSeconds, "", null);
 			iiLostTimePercents = new InfoItem(this, "LostTimePercents", TxtLib.groupInfoItem_Loses, TxtLib.titleInfoItem_TheTrip_LostTimePercents, "", TxtLib.mUnit_TimePercents, new MaxAlarmController(0, false));
@@ -411,6 +411,7 @@ namespace QualaTia.InfoProviders
 		{
 			ResetCurrentTrip();
 			CurrentTrip = ti.Props;
+			CurrentTripComment = ti.UserComment;
 			trip_scan.LoadMonitoringInfo(ti);
 			CalcTripStats();
 			TripDistanceWent.SensOn(true);
@@ -434,6 +435,7 @@ namespace QualaTia.InfoProviders
 			trip_scan.ResetMonitoring();
 			TripDistanceWent.Value = false;
 			CurrentTrip = new TripProps("", 0, DateTime.Now);
+			CurrentTripComment = "";
 			Update(true);
 		}
 	}

@@ -427,7 +427,6 @@ namespace QualaTia.ScanProc
                     this.miHistory[i].ApplyNewFCCalibration(oldCalibrationVal);
                 }
                 this.miStartStopSum.ApplyNewFCCalibration(oldCalibrationVal);
-                this.miCurrent.ApplyNewFCCalibration(oldCalibrationVal);
                 this.lastPickFC = this.lastPickFC / oldCalibrationVal * AppProperties.FuelConsCalibrationVal;
             }
         }
@@ -442,7 +441,6 @@ namespace QualaTia.ScanProc
                     this.miHistory[i].ApplyNewSpeedCalibration(oldCalibrationVal);
                 }
                 this.miStartStopSum.ApplyNewSpeedCalibration(oldCalibrationVal);
-                this.miCurrent.ApplyNewSpeedCalibration(oldCalibrationVal);
                 this.lastPickSpeed = this.lastPickSpeed / oldCalibrationVal * AppProperties.SpeedCalibrationValue;
             }
         }
