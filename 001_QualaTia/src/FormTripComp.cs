@@ -109,7 +109,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     {
       CtrlsUtils.AdjustFormScale(this, 96f);
       if (!ShellStuff.IsPlatformCE() || ShellStuff.IsPlatformClearCE()) {
-        mmMenu.MenuItems.Remove(miBack);
+        miMenuItem.MenuItems.Remove(miBack);
       }
       if (ShellStuff.IsPlatformClearCE()) {
         WindowState = FormWindowState.Maximized;
@@ -516,6 +516,8 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     InfoBrick ib = new InfoBrick();
     // panel context menu
     if (!ShellStuff.IsPlatformSmartPhone()) ib.ContextMenu = cmsCell;
+    // Escape leaves the mode from a focused cell too, as from the buttons
+    ib.KeyDown += new KeyEventHandler(FormTripComp_KeyDown);
     
     return ib;
   }
@@ -749,6 +751,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
       bttnRun.ButtonTxt = TxtLib.word_Pause;
       fcon.StartMonitoring();
       panStartingUp.Show();
+      panStartingUp.BringToFront();
       return;
     }
 
