@@ -45,6 +45,39 @@ namespace QualaTia.Tests
 			return true;
 		}
 
+		/// <summary>The pattern QualaTia.Messager reads its command line with</summary>
+		public const string MessagerPattern = "^(\"\")*\\s*/cap:([^/]*)\\s*/msg:([^/]*)\\s*/tp:([^/]*)\\s*$";
+
+		/// <summary>
+		/// Puts a stand-in QualaTia.Messager.exe in the program's folder, one that writes down the
+		/// command line it was started with (as the real one reads it), runs the action with a
+		/// "written yet" check to wait on, puts the real one back and returns the command line.
+		/// </summary>
+		public static string RecordMessagerCommandLine(Action<Func<bool>> run)
+		{
+			string dir = AppProperties.GetAppFolder(), exe = Path.Combine(dir, "QualaTia.Messager.exe");
+			string got = Path.Combine(dir, "messager.txt"), saved = exe + ".saved";
+			if (File.Exists(exe))
+				File.Move(exe, saved);
+			try
+			{
+				System.CodeDom.Compiler.CompilerParameters cp = new System.CodeDom.Compiler.CompilerParameters(new string[] { Path.Combine(dir, "GarroTo.dll") }, exe);
+				cp.GenerateExecutable = true;
+				if (new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(cp,
+					"class M { static void Main() { System.IO.File.WriteAllText(@\"" + got + "\", GarroTo.Tools.ShellStuff.GetCommandLine()); } }").Errors.HasErrors)
+					throw new InvalidOperationException("the stand-in Messager did not compile");
+				run(() => File.Exists(got) && new FileInfo(got).Length > 0);
+				return File.Exists(got) ? File.ReadAllText(got) : null;
+			}
+			finally
+			{
+				File.Delete(exe);
+				File.Delete(got);
+				if (File.Exists(saved))
+					File.Move(saved, exe);
+			}
+		}
+
 		/// <summary>
 		/// Puts a recording "explorer" first on PATH, runs the action and returns the URLs that
 		/// the program handed to it.

@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections;
 using System.ComponentModel;
 using System.IO;
@@ -149,19 +148,15 @@ namespace QualaTia.Tests
 			DemoHost.Connect();
 			CleanTripFiles();
 			AppProperties.TripCompAlarmOnParams = FormTripComp.AlarmOnParams.DiagOnly;
-			// a stand-in Messager: writes the command line it was given, as the real one reads it
-			string dir = AppProperties.GetPropsFilesDir(), exe = Path.Combine(dir, "QualaTia.Messager.exe"), got = Path.Combine(dir, "messager.txt");
-			CompilerParameters cp = new CompilerParameters(new string[] { Path.Combine(dir, "GarroTo.dll") }, exe);
-			cp.GenerateExecutable = true;
-			Assert.False(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(cp,
-				"class M { static void Main() { System.IO.File.WriteAllText(@\"" + got + "\", GarroTo.Tools.ShellStuff.GetCommandLine()); } }").Errors.HasErrors);
 			FormTripComp f = new FormTripComp();
 			try
 			{
-				Call(f, "bttnRun_Click", null, EventArgs.Empty);
-				Assert.True(Pump(f, () => File.Exists(got)));
-				DemoHost.WaitFor(() => File.ReadAllText(got).Length > 0, 5000);
-				Match m = Regex.Match(File.ReadAllText(got), "^(\"\")*\\s*/cap:([^/]*)\\s*/msg:([^/]*)\\s*/tp:([^/]*)\\s*$");
+				string cmd = DemoHost.RecordMessagerCommandLine(recorded =>
+				{
+					Call(f, "bttnRun_Click", null, EventArgs.Empty);
+					Assert.True(Pump(f, recorded));
+				});
+				Match m = Regex.Match(cmd, DemoHost.MessagerPattern);
 				Assert.True(m.Success);
 				Assert.Equal(TxtLib.capWarning, m.Groups[2].Value.Trim());
 				Assert.StartsWith(TxtLib.word_ValueOfParam + " «" + TxtLib.titleInfoItem_Errors_ErrorDetected + "»:\n" + TxtLib.word_yes, m.Groups[3].Value);
@@ -170,8 +165,6 @@ namespace QualaTia.Tests
 			finally
 			{
 				Close(f);
-				File.Delete(exe);
-				File.Delete(got);
 			}
 		}
 
