@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using QualaTia.ScanProc;
 
@@ -11,6 +12,35 @@ namespace QualaTia.Tests
 	/// </summary>
 	internal static class DemoHost
 	{
+		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+		/// <summary>A private field of the object, declared by its class or a base class</summary>
+		public static object Field(object o, string name)
+		{
+			return FieldOf(o, name).GetValue(o);
+		}
+
+		public static void SetField(object o, string name, object value)
+		{
+			FieldOf(o, name).SetValue(o, value);
+		}
+
+		static FieldInfo FieldOf(object o, string name)
+		{
+			for (Type t = o.GetType(); ; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, Private);
+				if (f != null)
+					return f;
+			}
+		}
+
+		/// <summary>A private method of the object, as its handlers are called</summary>
+		public static object Call(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, Private).Invoke(o, args);
+		}
+
 		public static void Connect()
 		{
 			if (FormTheMain.taskMan == null)

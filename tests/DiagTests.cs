@@ -5,23 +5,12 @@ using System.Threading;
 using System.Windows.Forms;
 using QualaTia.ScanProc;
 using Xunit;
+using static QualaTia.Tests.DemoHost;
 
 namespace QualaTia.Tests
 {
 	public class DiagTests
 	{
-		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
-		static object Field(object o, Type t, string name)
-		{
-			return t.GetField(name, Private).GetValue(o);
-		}
-
-		static object Call(object o, string method, params object[] args)
-		{
-			return o.GetType().GetMethod(method, Private).Invoke(o, args);
-		}
-
 		// TaskMan's timer calls UpdateVisbleStuff while the mode is open
 		static bool Tick(FormDiag diag, Func<bool> done)
 		{
@@ -31,7 +20,7 @@ namespace QualaTia.Tests
 		static void Close(FormDiag diag)
 		{
 			Call(diag, "FormDiag_Closing", diag, new CancelEventArgs());
-			Assert.False(((Thread)Field(Field(diag, typeof(FormDiag), "diagScan"), typeof(ScanChain), "scanTread")).IsAlive);
+			Assert.False(((Thread)Field(Field(diag, "diagScan"), "scanTread")).IsAlive);
 		}
 
 		[Fact]
@@ -48,7 +37,7 @@ namespace QualaTia.Tests
 				// '.' on the last parameter checks it and moves it under the checked ones
 				Assert.NotEqual(IntPtr.Zero, list.Handle); // a list with no window keeps no selection
 				list.Items[17].Selected = true;
-				typeof(Control).GetMethod("OnKeyPress", Private).Invoke(list, new object[] { new KeyPressEventArgs('.') });
+				typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyPressEventArgs('.') });
 				Assert.StartsWith("Бортовое напряжение", list.Items[5].Text);
 				Assert.True(list.Items[5].Checked);
 				Close(diag);
@@ -60,7 +49,7 @@ namespace QualaTia.Tests
 				Assert.True(Tick(diag, () => list.Items.Count == 18 && list.Items[5].SubItems[1].Text == "14.1"));
 				Assert.Equal(6, list.CheckedIndices.Count);
 
-				((MenuItem)Field(diag, typeof(FormDiag), "menuItem_Errors")).PerformClick();
+				((MenuItem)Field(diag, "menuItem_Errors")).PerformClick();
 				ListView errors = diag.listView_Errors;
 				Assert.True(Tick(diag, () => errors.Items.Count == 2));
 				Assert.Equal("P0480", errors.Items[0].SubItems[1].Text);
@@ -79,8 +68,8 @@ namespace QualaTia.Tests
 			FormDiag diag = new FormDiag();
 			try
 			{
-				Errors proc = (Errors)Field(diag, typeof(FormDiag), "scanProcErrors");
-				((MenuItem)Field(diag, typeof(FormDiag), "menuItem_Errors")).PerformClick();
+				Errors proc = (Errors)Field(diag, "scanProcErrors");
+				((MenuItem)Field(diag, "menuItem_Errors")).PerformClick();
 				ListView errors = diag.listView_Errors;
 				Assert.True(Tick(diag, () => errors.Items.Count == 2));
 

@@ -1,25 +1,15 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using GarroTo.Controls;
 using Xunit;
+using static QualaTia.Tests.DemoHost;
 
 namespace QualaTia.Tests
 {
 	public class MainWindowTests
 	{
-		static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		static object Call(object o, string method, params object[] args)
-		{
-			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-		}
-
 		static void Click(object form, string menuItem)
 		{
 			((MenuItem)Field(form, menuItem)).PerformClick();

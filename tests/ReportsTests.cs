@@ -1,21 +1,16 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using GarroTo.Controls;
 using GarroTo.Tools;
 using QualaTia.InfoProviders;
 using QualaTia.ScanProc;
 using Xunit;
+using static QualaTia.Tests.DemoHost;
 
 namespace QualaTia.Tests
 {
 	public class ReportsTests
 	{
-		static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
 		static MonitoringInfo Part(DateTime start, int minutes, double km)
 		{
 			MonitoringInfo mi = new MonitoringInfo();

@@ -3,31 +3,27 @@ using System.Collections;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using QualaTia.InfoCells;
 using QualaTia.InfoProviders;
 using QualaTia.ScanProc;
 using Xunit;
+using static QualaTia.Tests.DemoHost;
 
 namespace QualaTia.Tests
 {
 	public class TripCompTests
 	{
-		const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-		static object F(object o, string name) { return o.GetType().GetField(name, Private).GetValue(o); }
-		static void Set(object o, string name, object v) { o.GetType().GetField(name, Private).SetValue(o, v); }
-		static void Call(object o, string name, params object[] args) { o.GetType().GetMethod(name, Private).Invoke(o, args); }
 
-		static InfoCell[] Cells(FormTripComp f) { return ((IEnumerable)F(f, "CELLS__InfoCells")).Cast<InfoCell>().ToArray(); }
+		static InfoCell[] Cells(FormTripComp f) { return ((IEnumerable)Field(f, "CELLS__InfoCells")).Cast<InfoCell>().ToArray(); }
 		static InfoCell Cell(FormTripComp f, string id) { return Cells(f).First(c => c.Info.ID == id); }
 		/// <summary>The menu item that puts the trip's item of this field into a cell</summary>
 		static object MenuFor(FormTripComp f, string table, string tripField)
 		{
-			object ii = F(F(f, "moneyPrv"), tripField);
-			foreach (DictionaryEntry e in (Hashtable)F(f, table))
+			object ii = Field(Field(f, "moneyPrv"), tripField);
+			foreach (DictionaryEntry e in (Hashtable)Field(f, table))
 				if (e.Value == ii)
 					return e.Key;
 			return null;
@@ -59,8 +55,8 @@ namespace QualaTia.Tests
 			CleanTripFiles();
 			AppProperties.TripCompAlarmOnParams = FormTripComp.AlarmOnParams.None;
 			FormTripComp f = new FormTripComp();
-			TripEvents events = (TripEvents)F(f, "moneyEvents");
-			FuelCons fcon = (FuelCons)F(f, "fcon");
+			TripEvents events = (TripEvents)Field(f, "moneyEvents");
+			FuelCons fcon = (FuelCons)Field(f, "fcon");
 			double distance;
 			try
 			{
@@ -80,36 +76,36 @@ namespace QualaTia.Tests
 
 				// add, replace, delete cells; an alarm limit set in its dialog reaches the events log
 				Call(f, "miAdd_DropDownItemClick", MenuFor(f, "BIND__newInfoItemId2InfoItem", "iiMaxSpeed"), EventArgs.Empty);
-				Set(f, "cellOn_cmsCell", Cell(f, "AvgFuelPerDist"));
+				SetField(f, "cellOn_cmsCell", Cell(f, "AvgFuelPerDist"));
 				Call(f, "miReplace_DropDownItemClick", MenuFor(f, "BIND__editInfoItemId2InfoItem", "iiMoneyRequiredTotal"), EventArgs.Empty);
-				Set(f, "cellOn_cmsCell", Cell(f, "LostMoney"));
+				SetField(f, "cellOn_cmsCell", Cell(f, "LostMoney"));
 				Call(f, "miDel_Click", null, EventArgs.Empty);
 				using (FormCellMinMaxProps d = new FormCellMinMaxProps(Cell(f, "MaxSpeed")))
 				{
-					((CheckBox)F(d, "checkBox_Max")).Checked = true;
-					((TextBox)F(d, "textBox_Max")).Text = "1,5";
+					((CheckBox)Field(d, "checkBox_Max")).Checked = true;
+					((TextBox)Field(d, "textBox_Max")).Text = "1,5";
 					Call(d, "okButton_Click", null, EventArgs.Empty);
 				}
 				Call(f, "CELLS_Save");
 				Assert.True(Pump(f, () => events.Any(e => e.text.Contains("«" + TxtLib.titleInfoItem_TheTrip_MaxSpeed + "»"))));
 
 				// trip title and distance, a comment, a fuel price entered and one chosen from the history
-				using (FormTripProperties tp = new FormTripProperties((TheTrip)F(f, "moneyPrv")))
+				using (FormTripProperties tp = new FormTripProperties((TheTrip)Field(f, "moneyPrv")))
 				{
-					((ComboBox)F(tp, "comboBox_Title")).Text = "Дача";
-					((TextBox)F(tp, "textBox_Distance")).Text = "50";
+					((ComboBox)Field(tp, "comboBox_Title")).Text = "Дача";
+					((TextBox)Field(tp, "textBox_Distance")).Text = "50";
 					Call(tp, "Event_FormClosing", null, new CancelEventArgs());
 				}
-				Set(F(f, "moneyPrv"), "CurrentTripComment", "Комментарий");
+				SetField(Field(f, "moneyPrv"), "CurrentTripComment", "Комментарий");
 				AppProperties.FuelPriceHistory.Clear();
 				foreach (string price in new string[] { "45,5", "47" })
 					using (FormNewFuelPrice p = new FormNewFuelPrice())
 					{
-						((TextBox)F(p, "textBox_Price")).Text = price;
+						((TextBox)Field(p, "textBox_Price")).Text = price;
 						Call(p, "okButton_Click", null, EventArgs.Empty);
 					}
 				Call(f, "menuItem_Menu_Popup", null, EventArgs.Empty);
-				((MenuItem)F(f, "miFuelPrice")).MenuItems[1].PerformClick();
+				((MenuItem)Field(f, "miFuelPrice")).MenuItems[1].PerformClick();
 				Assert.Equal(45.5, AppProperties.FuelPrice);
 				Assert.Equal(new double[] { 45.5, 47 }, AppProperties.FuelPriceHistory.ToArray());
 
@@ -129,12 +125,12 @@ namespace QualaTia.Tests
 				MaxAlarmController ac = (MaxAlarmController)Cell(f, "MaxSpeed").Info.AC;
 				Assert.True(ac.AlarmIfHigher);
 				Assert.Equal(1.5, ac.ValidMax);
-				TheTrip trip = (TheTrip)F(f, "moneyPrv");
-				TripProps props = (TripProps)F(trip, "CurrentTrip");
+				TheTrip trip = (TheTrip)Field(f, "moneyPrv");
+				TripProps props = (TripProps)Field(trip, "CurrentTrip");
 				Assert.Equal("Дача", props.Title);
 				Assert.Equal(50, props.Distance);
-				Assert.Equal("Комментарий", F(trip, "CurrentTripComment"));
-				Assert.Equal(distance, ((FuelCons)F(f, "fcon")).miStartStopSum.totalDistance, 6);
+				Assert.Equal("Комментарий", Field(trip, "CurrentTripComment"));
+				Assert.Equal(distance, ((FuelCons)Field(f, "fcon")).miStartStopSum.totalDistance, 6);
 			}
 			finally
 			{

@@ -1,26 +1,15 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GarroTo.Controls;
 using Xunit;
+using static QualaTia.Tests.DemoHost;
 
 namespace QualaTia.Tests
 {
 	public class WarmupTests
 	{
-		static object Field(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-				if (f != null)
-					return f.GetValue(o);
-			}
-			return null;
-		}
-
 		static void Feed(FormWarmup form, ScanProc.Warmup proc, int temp)
 		{
 			lock (proc.ScanDataLocker)
