@@ -15,8 +15,6 @@ namespace QualaTia.Tests
 {
 	public class TripCompTests
 	{
-
-
 		static InfoCell[] Cells(FormTripComp f) { return ((IEnumerable)Field(f, "CELLS__InfoCells")).Cast<InfoCell>().ToArray(); }
 		static InfoCell Cell(FormTripComp f, string id) { return Cells(f).First(c => c.Info.ID == id); }
 		/// <summary>The menu item that puts the trip's item of this field into a cell</summary>
