@@ -24,11 +24,8 @@ namespace Microsoft.WindowsCE.Forms
 		public Icon Icon { get; set; }
 		public int InitialDuration { get; set; }
 		public bool Critical { get; set; }
+#pragma warning disable 67 // nothing here raises it: a Pocket PC's user would
 		public event ResponseSubmittedEventHandler ResponseSubmitted;
-		protected virtual void OnResponseSubmitted(ResponseSubmittedEventArgs e)
-		{
-			if (ResponseSubmitted != null)
-				ResponseSubmitted(this, e);
-		}
+#pragma warning restore 67
 	}
 }
