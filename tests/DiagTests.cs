@@ -27,6 +27,9 @@ namespace QualaTia.Tests
 		public void Diag_KeyChoosesAParam_NextOpeningKeepsTheChoice_ErrorsListShowsDemoCodes()
 		{
 			DemoHost.Connect();
+			// start from the default choice: no forms' data kept by an earlier run
+			typeof(UniForm).GetField("rootXmlDocument", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			System.IO.File.Delete(AppProperties.GetPropsFilePath("FormsData"));
 			ListView list;
 			using (FormDiag diag = new FormDiag())
 			{
