@@ -538,6 +538,9 @@ namespace QualaTia
 						restCStep = RESTCONNSTEP_BEGIN;		// retry
 						return;
 					}
+					AllowConnectionRestore(false);
+					AbortRestoreConnection();
+					return;
 				}
 			}
 			else if (restCStep == RESTCONNSTEP_END)
