@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using GarroTo.Controls;
 using GarroTo.Tools;
@@ -84,6 +86,32 @@ namespace QualaTia.Tests
 			foreach (TripsListItem t in TripsMan.GetTripsList())
 				Assert.True(TripsMan.DelTrip(t.name));
 			Assert.Empty(TripsMan.GetTripsList());
+		}
+
+		[Fact]
+		public void ReportsList_KeepsAnUnreadableTripsRow_AndReopensNormalAfterClosedMinimized()
+		{
+			foreach (TripsListItem t in TripsMan.GetTripsList())
+				TripsMan.DelTrip(t.name);
+			File.WriteAllText(AppProperties.GetPropsFilePath("TripInfo.636000000000000000"), "<TripInfo>");
+			try
+			{
+				using (FormReportsList list = new FormReportsList())
+				{
+					Assert.Single(((ListView)Field(list, "lvTrips")).Items);
+					list.WindowState = FormWindowState.Minimized;
+					typeof(UniForm).GetMethod("SaveFormProps", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, null);
+				}
+				using (FormReportsList list = new FormReportsList())
+				{
+					typeof(UniForm).GetMethod("LoadFormProps", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, null);
+					Assert.Equal(FormWindowState.Normal, list.WindowState);
+				}
+			}
+			finally
+			{
+				TripsMan.DelTrip("636000000000000000");
+			}
 		}
 	}
 }

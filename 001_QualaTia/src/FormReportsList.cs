@@ -217,6 +217,12 @@ namespace QualaTia
 					strDate = tli.dt.ToString();
 
 				TripInfo ti = TripsMan.LoadTrip(tli.name);
+				if (ti == null)
+				{
+					// an unreadable trip keeps its row, so that it can be deleted
+					lvTrips.Items.Add(new ListViewItem(new string[]{ strDate, "", "", "" }));
+					continue;
+				}
 				QualaTia.ScanProc.MonitoringInfo miSum = new QualaTia.ScanProc.MonitoringInfo();
 				foreach (QualaTia.ScanProc.MonitoringInfo mi in ti.Info)
 					miSum.AdsorbFrom(mi);
@@ -277,6 +283,11 @@ namespace QualaTia
 			{
 				int nSelId = lvTrips.SelectedIndices[0];
 				TripInfo ti = TripsMan.LoadTrip(tripsList[nSelId].name);
+				if (ti == null)
+				{
+					TxtLib.ShowError("Не удается загрузить данные поездки.");
+					return;
+				}
 				UniForm.ShowDialogOnce(new FormReport(ti));
 				// a comment entered in the report
 				ListViewItem lvi = lvTrips.Items[nSelId];
@@ -308,13 +319,20 @@ namespace QualaTia
 			{
 				int nSelId = lvTrips.SelectedIndices[0];
 				TripInfo ti = TripsMan.LoadTrip(tripsList[nSelId].name);
+				if (ti == null)
+				{
+					TxtLib.ShowError("Не удается загрузить данные поездки.");
+					return;
+				}
 				FormTripComment fDialog = new FormTripComment(ti.UserComment);
 				if (fDialog.ShowDialog() == DialogResult.OK)
 				{
 					ti.UserComment = fDialog.Comment;
-					ti.Save(ti.LoadedFrom);		// save changes
-					ListViewItem lvi = lvTrips.Items[nSelId];
-					lvi.SubItems[lvi.SubItems.Count - 1].Text = Comment2Title(ti.UserComment);
+					if (ti.Save(ti.LoadedFrom))		// save changes (a failure is shown by Save)
+					{
+						ListViewItem lvi = lvTrips.Items[nSelId];
+						lvi.SubItems[lvi.SubItems.Count - 1].Text = Comment2Title(ti.UserComment);
+					}
 				}
 				fDialog.Dispose();
 			}

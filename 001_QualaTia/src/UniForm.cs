@@ -115,7 +115,9 @@ namespace QualaTia
 			XmlAttribute propHeight = rootXmlDocument.CreateAttribute("Height");
 			bool bad_old_values_flag = false;
 
-			propState.Value = ((int)uf.WindowState).ToString();
+			// a minimized form is kept as a normal one, with its normal bounds
+			propState.Value = ((int)(uf.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : uf.WindowState)).ToString();
+			Rectangle bounds = (uf.WindowState == FormWindowState.Minimized) ? uf.RestoreBounds : uf.Bounds;
 			if (old_props != null)
 			{
 				try
@@ -133,10 +135,10 @@ namespace QualaTia
 			//if not "maximized" or no preveous values or props are bad (set default empty settings)
 			if (uf.WindowState != FormWindowState.Maximized || old_props == null || bad_old_values_flag)
 			{
-				propLeft.Value = uf.Left.ToString();
-				propTop.Value = uf.Top.ToString();
-				propWidth.Value = uf.Width.ToString();
-				propHeight.Value = uf.Height.ToString();
+				propLeft.Value = bounds.Left.ToString();
+				propTop.Value = bounds.Top.ToString();
+				propWidth.Value = bounds.Width.ToString();
+				propHeight.Value = bounds.Height.ToString();
 			}
 			props.Attributes.Append(propState);
 			props.Attributes.Append(propWidth);
