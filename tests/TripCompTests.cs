@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using QualaTia.InfoCells;
@@ -185,6 +186,19 @@ namespace QualaTia.Tests
 			Assert.Equal(20, fcon.miHistory.Sum(mi => mi.totalDistance), 6);
 			Assert.Equal(120, fcon.miCurrent.maxSpeed, 6);
 			Assert.Equal(3, fcon.miHistory.Sum(mi => mi.totalFC), 6);
+		}
+
+		[Fact]
+		public void TripProjections_UndefinedForAShortTripWithNoDistanceCovered()
+		{
+			FuelCons fcon = new QualaTia.ScanProc.DEMO.FuelCons();
+			TheTrip trip = new TheTrip(fcon);
+			SetField(trip, "CurrentTrip", new TripProps("", 0.2, DateTime.Now));
+			fcon.miStartStopSum.startDateTime = new DateTime(2024, 5, 1, 10, 0, 0);
+			fcon.miStartStopSum.endDateTime = fcon.miStartStopSum.startDateTime.AddMinutes(10);
+			typeof(TheTrip).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(trip, new object[] { true });
+			Assert.Equal("10:00", (string)(InfoItem)Field(trip, "iiTimeWent"));
+			Assert.True(((InfoItem)Field(trip, "iiTimeTotal")).Undefined);
 		}
 	}
 }

@@ -15,6 +15,11 @@ namespace QualaTia.InfoCells
 			string strMesureUnit;
 			string strValue;
 
+			if (double.IsNaN(Seconds))
+			{
+				Undef();
+				return;
+			}
 			if (Seconds >= 3600.0)
 			{
 				strMesureUnit = TxtLib.mUnit_TimeHM;

@@ -265,7 +265,7 @@ namespace QualaTia.InfoProviders
 				iiLosingDistance.Set(misum.losingDistance);
 
 				// Overall trip info:
-				if (lastLowSpeedUpdateAt+5 < PerformanceInfo.GetSeconds())
+				if (updateAll || lastLowSpeedUpdateAt+5 < PerformanceInfo.GetSeconds())
 					LowSpeedUpdate();
 					
 			}
@@ -274,8 +274,9 @@ namespace QualaTia.InfoProviders
 		{
 			MonitoringInfo misum = trip_scan.miStartStopSum;
 			// A projection needs a known distance, and either 0.3 km already covered or a trip no
-			// longer than 0.3 km. This keeps early, tiny progress from scaling into wild totals.
-			if (CurrentTrip.Distance > 0 && (misum.totalDistance > 0.300 || CurrentTrip.Distance <= 0.300))
+			// longer than 0.3 km with some distance covered. This keeps early, tiny progress from
+			// scaling into wild totals, and no progress from a division by zero.
+			if (CurrentTrip.Distance > 0 && (misum.totalDistance > 0.300 || (CurrentTrip.Distance <= 0.300 && misum.totalDistance > 0)))
 			{
 				lastLowSpeedUpdateAt = PerformanceInfo.GetSeconds();
 				
