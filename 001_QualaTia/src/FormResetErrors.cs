@@ -219,7 +219,8 @@ void SetState()
       
       private void FormResetErrors_EscapeCatched(object _sender, System.EventArgs e)
       {
-         bttnCancel_Click(_sender, null);
+         if (bttnCancel.Enabled)    // not while the reset is in progress
+            bttnCancel_Click(_sender, null);
       }
       
       private void CommonKeyDown(object _sender, System.Windows.Forms.KeyEventArgs e)

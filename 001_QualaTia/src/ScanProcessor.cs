@@ -64,9 +64,13 @@ namespace QualaTia
 			byte[] buf = MyChain.SafeRead();
 			if ((buf == null) || (buf.Length < 7) || ((buf[6] & 0xF0) != 0x10))
 				return MyChain.ECUEnvelope.OpenEnvelope(buf);
+			if ((buf.Length < 8) || (buf[5] > buf.Length-6))
+				return null;
 
 			int fullLen = ((buf[6] & 0x0F) << 8) + buf[7] + 1;
 			int rxrLen = buf[5] - 1;
+			if (rxrLen > fullLen)
+				rxrLen = fullLen;
 
 			byte[] result = new byte[fullLen];
 			Array.Copy(buf, 7, result, 0, rxrLen);
