@@ -64,7 +64,7 @@ namespace GarroTo.Tools{
 
 					if(0 == freq ||
 						(countLastGot - newCount < freq &&
-							ticksAtCountLastGot - newCountTicks < 20000000))
+							newCountTicks - ticksAtCountLastGot < 20000000))
 					{
 						//if freq is not defined yet we cannot qualify the value
 						Trace.TRACE("Invalid count detected (a little less than previous value)", false);
