@@ -245,7 +245,7 @@ namespace QualaTia.ScanProc.DEMO
       case PARAMID_FUELPRESS: return new ParamVal (3.5, 2);
       case PARAMID_THROTTLEPOS: return new ParamVal ((VirtEngine.Get_LoadValue (false) - 5d) / 80d * 100d, 1);
       case PARAMID_MAF: return new ParamVal (VirtEngine.Get_MAF (singleRead), 2);
-      case PARAMID_ITA_FIRSTCYL: return new ParamVal ((double) (VirtEngine.Get_RPM (false) / 170), 1);
+      case PARAMID_ITA_FIRSTCYL: return new ParamVal (VirtEngine.Get_RPM (false) / 170d, 1);
       case PARAMID_STFT1B1: return new ParamVal (VirtEngine.Get_O2B1S1 (singleRead));
       case PARAMID_STFT1B2: return new ParamVal (VirtEngine.Get_O2B1S2 (singleRead));
       case PARAMID_RUNTM:
