@@ -243,9 +243,10 @@ namespace QualaTia
 		/// <summary>Сохранение текущих настроек в файл</summary>
 		public static void Save()
 		{
+			XmlTextWriter textWriter = null;
 		    try
 		    {
-				XmlTextWriter textWriter = new XmlTextWriter(GetPropsFilePath(), Encoding.UTF8);
+				textWriter = new XmlTextWriter(GetPropsFilePath(), Encoding.UTF8);
 				textWriter.Formatting = Formatting.Indented;
 				textWriter.WriteStartDocument();
 				textWriter.WriteStartElement("AppProperties");
@@ -282,6 +283,8 @@ namespace QualaTia
 			}
 		    catch(Exception)
 		    {            
+				if (textWriter != null)
+					try { textWriter.Close(); } catch(Exception) { }	// releases the file
                 TxtLib.ShowError(TxtLib.msgCanNotSaveAppProperties);
 		    }
 		}

@@ -1005,9 +1005,8 @@ namespace QualaTia
 			{
 				if( System.IO.File.Exists( fPath ) )
 					System.IO.File.Delete( fPath );
-				System.IO.FileStream f = System.IO.File.Create( fPath );
-				f.Write( chData, 0, chData.Length );
-				f.Close();
+				using( System.IO.FileStream f = System.IO.File.Create( fPath ) )
+					f.Write( chData, 0, chData.Length );
 			}
 			catch( Exception )
 			{

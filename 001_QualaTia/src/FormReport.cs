@@ -626,9 +626,9 @@ namespace QualaTia
 				if(File.Exists(newFileName)) {
 					File.Delete(newFileName);
 				}
-				FileStream fOut = File.Create(newFileName);
-				fOut.Write(rtfInfo, 0, rtfInfo.Length);
-				fOut.Close();
+				using(FileStream fOut = File.Create(newFileName)) {
+					fOut.Write(rtfInfo, 0, rtfInfo.Length);
+				}
 		    }
 			catch(Exception) {
                 TxtLib.ShowError(TxtLib.msgFileReadWrtiteError);
