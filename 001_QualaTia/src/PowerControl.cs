@@ -113,6 +113,8 @@ namespace QualaTia
 			if (hPower == IntPtr.Zero)
 			{
 				Trace.TRACE("PowerButton.StartMonitoring() failed(2): " + ShellStuff.GetLastError());
+				CloseMsgQueue(hMsgQueue);
+				hMsgQueue = IntPtr.Zero;
 				return;
 			}
 
@@ -134,6 +136,7 @@ namespace QualaTia
 			monitorThreadFlag = false;
 			monitorThread.Join();
 			StopPowerNotifications(hPower);
+			CloseMsgQueue(hMsgQueue);
 			hMsgQueue = IntPtr.Zero;
 		}
 
