@@ -441,7 +441,7 @@ namespace QualaTia
                AppProperties.COMPortNo != -1 &&
                !AdapterConnected;
       menuItem_Connect.Enabled = b;
-      menuItem_Disconnect.Enabled = !b;
+      menuItem_Disconnect.Enabled = AdapterConnected;
     }
 
     // Set enabled / disabled main screen buttons:

@@ -425,13 +425,13 @@ namespace QualaTia
 		public static string mUnit_miliVolts			= "мВ";
 		/// <summary>
 		/// This is a property rather than a field, so LoadTexts never sees it. Each read returns
-		/// CurrentUICulture's CurrencySymbol; for example, under a culture whose symbol is "€" the
-		/// getter returns "€". The empty setter discards any assignment, so the symbol cannot be
+		/// CurrentCulture's CurrencySymbol (the regional settings); for example, under a culture
+		/// whose symbol is "€" the getter returns "€". The empty setter discards any assignment, so the symbol cannot be
 		/// pinned to a fixed value.
 		/// </summary>
 		public static string mUnit_Money
 		{
-			get { return System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.CurrencySymbol; }
+			get { return System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol; }
 			set { }
 		}
         public static string mUnit_Percent				= "%";

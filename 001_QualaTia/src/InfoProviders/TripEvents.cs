@@ -152,9 +152,8 @@ namespace QualaTia.InfoProviders
 		}
 
 		/// <summary>
-		/// Add, Insert and the Add overloads above all end here. Clear does not, because
-		/// Collection&lt;T&gt;.Clear calls ClearItems, which is not overridden, so the info items
-		/// keep their values after a Clear.
+		/// Add, Insert and the Add overloads above all end here; Remove and Clear end in the
+		/// overrides below, so the info items follow every change.
 		/// </summary>
 		protected override void InsertItem(int index, TripEvent item)
 		{
@@ -165,6 +164,12 @@ namespace QualaTia.InfoProviders
 		protected override void RemoveItem(int index)
 		{
 			base.RemoveItem(index);
+			InsertOrRemoveItem();
+		}
+
+		protected override void ClearItems()
+		{
+			base.ClearItems();
 			InsertOrRemoveItem();
 		}
 

@@ -98,16 +98,22 @@ namespace QualaTia.ScanProc
 
         public override void StepOnce()
         {
-            if (this.ccpPending)
+            bool closePending, openPending;
+            lock (this.ScanDataLocker)
+            {// taken and cleared at once: a request made meanwhile waits for the next step
+                closePending = this.ccpPending;
+                openPending = this.ocTing;
+                this.ccpPending = false;
+                this.ocTing = false;
+            }
+            if (closePending)
             {
                 this.MyChain.CloseScanSession();
             }
-            if (this.ocTing)
+            if (openPending)
             {
                 this.MyChain.OpenScanSession();
             }
-            this.ccpPending = false;
-            this.ocTing = false;
 
             if (!this.isStarting && (!this.isRunning || this.isPaused))
             {//if stoped/paused
