@@ -646,7 +646,8 @@ namespace GarroTo.Controls
                 titleNoRecords.Hide();
             }
 
-            if (index < Records.Count)
+            // Records.Count already includes the new record, so an append has index Count - 1.
+            if (index == Records.Count - 1)
             {
                 //at the end
                 panelRecords.Controls.Add(ci);
@@ -663,11 +664,16 @@ namespace GarroTo.Controls
             else
             {
                 //at the 0 (1 form the end)
+                // BringToFront moves a control to the start of the Controls collection, which is
+                // docked last, so a record put at the head is shown below the others, its title
+                // above its text.
                 if (ct != null)
                 {
                     panelRecords.Controls.Add(ct);
+                    ct.BringToFront();
                 }
                 panelRecords.Controls.Add(ci);
+                ci.BringToFront();
             }
 
             ResumeLayout();

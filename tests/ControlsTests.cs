@@ -1,0 +1,40 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using GarroTo.Controls;
+using Xunit;
+using static QualaTia.Tests.DemoHost;
+
+namespace QualaTia.Tests
+{
+	public class ControlsTests
+	{
+		/// <summary>Shows the frame on a form, runs the action on its records and returns the texts shown, top to bottom</summary>
+		static string[] Shown(Action<ReportRecords> action)
+		{
+			using (Form f = new Form())
+			{
+				ReportFrame rf = new ReportFrame();
+				rf.Dock = DockStyle.Fill;
+				f.Controls.Add(rf);
+				f.Show();
+				action(rf.Records);
+				Application.DoEvents();
+				Panel panel = (Panel)Field(rf, "panelRecords");
+				return panel.Controls.Cast<Control>().Where(c => c.Visible).OrderBy(c => c.Top).Select(c => c.Text).ToArray();
+			}
+		}
+
+		[Fact]
+		public void ReportFrame_NewestRecordOnTop_RecordInsertedAtHeadShownAtTheBottom()
+		{
+			Assert.Equal(new[] { "b", "b.", "a", "a.", "h", "h." }, Shown(r =>
+			{
+				r.Add(new ReportRecord("a", "a.", Icons.IconType.Info));
+				r.Add(new ReportRecord("b", "b.", Icons.IconType.Info));
+				r.Insert(0, new ReportRecord("h", "h.", Icons.IconType.Info));
+			}));
+		}
+	}
+}
