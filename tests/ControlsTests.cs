@@ -36,5 +36,17 @@ namespace QualaTia.Tests
 				r.Insert(0, new ReportRecord("h", "h.", Icons.IconType.Info));
 			}));
 		}
+
+		[Fact]
+		public void ReportFrame_PlaceholderShownAgainAfterTheLastRecordIsRemoved()
+		{
+			Assert.Equal(new[] { "Нет записей" }, Shown(r =>
+			{
+				r.Add(new ReportRecord("a", "a.", Icons.IconType.Info));
+				r.Add(new ReportRecord("b."));
+				r.RemoveAt(1);
+				r.RemoveAt(0);
+			}));
+		}
 	}
 }

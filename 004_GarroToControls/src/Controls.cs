@@ -698,7 +698,9 @@ namespace GarroTo.Controls
             {
                 panelRecords.Controls.Remove(rec.controlItem);
             }
-            if (panelRecords.Controls.Count == 0)
+            // The panel also holds the placeholder and the templates; the record has already
+            // left the collection.
+            if (Records.Count == 0)
             {
                 // re-show 'no records' title
                 titleNoRecords.Show();
