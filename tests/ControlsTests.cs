@@ -48,5 +48,21 @@ namespace QualaTia.Tests
 				r.RemoveAt(0);
 			}));
 		}
+
+		[Fact]
+		public void ReportFrame_PlaceholderShownAfterClear_ThenRecordsAddedAgain()
+		{
+			Assert.Equal(new[] { "Нет записей" }, Shown(r =>
+			{
+				r.Add(new ReportRecord("a", "a.", Icons.IconType.Info));
+				r.Clear();
+			}));
+			Assert.Equal(new[] { "b", "b." }, Shown(r =>
+			{
+				r.Add(new ReportRecord("a", "a.", Icons.IconType.Info));
+				r.Clear();
+				r.Add(new ReportRecord("b", "b.", Icons.IconType.Info));
+			}));
+		}
 	}
 }

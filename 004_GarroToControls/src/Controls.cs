@@ -710,13 +710,15 @@ namespace GarroTo.Controls
         }
 
         /// <summary>
-        /// Called after the collection has been cleared. Empties the panel's Controls collection
-        /// and shows the placeholder title.
+        /// Called after the collection has been cleared. Removes the records' controls from the
+        /// panel, keeping the placeholder and the templates, and shows the placeholder title.
         /// </summary>
         internal void AllRecordsRemoved()
         {
             SuspendLayout();
-            panelRecords.Controls.Clear();
+            for (int i = panelRecords.Controls.Count - 1; i >= 0; i--)
+                if (panelRecords.Controls[i] != titleNoRecords && panelRecords.Controls[i] != templateItem && panelRecords.Controls[i] != templateTitle)
+                    panelRecords.Controls.RemoveAt(i);
             titleNoRecords.Show();
             ResumeLayout();
         }
