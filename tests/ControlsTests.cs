@@ -64,5 +64,17 @@ namespace QualaTia.Tests
 				r.Add(new ReportRecord("b", "b.", Icons.IconType.Info));
 			}));
 		}
+
+		[Fact]
+		public void ReportFrame_RecordReplacedThroughTheIndexerShownInItsPlace()
+		{
+			Assert.Equal(new[] { "c", "c.", "d", "d.", "a", "a." }, Shown(r =>
+			{
+				r.Add(new ReportRecord("a", "a.", Icons.IconType.Info));
+				r.Add(new ReportRecord("b."));
+				r.Add(new ReportRecord("c", "c.", Icons.IconType.Info));
+				r[1] = new ReportRecord("d", "d.", Icons.IconType.Warning);
+			}));
+		}
 	}
 }

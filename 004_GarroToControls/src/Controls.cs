@@ -723,6 +723,20 @@ namespace GarroTo.Controls
             ResumeLayout();
         }
 
+        /// <summary>
+        /// Called after a record has been replaced in the collection. Removes the old record's
+        /// controls and shows the new record's controls in their place.
+        /// </summary>
+        internal void RecordReplaced(ReportRecord old, ReportRecord item)
+        {
+            int at = panelRecords.Controls.GetChildIndex(old.controlItem);
+            RecordRemoved(old);
+            RecordAdded(Records.Count - 1, item);
+            panelRecords.Controls.SetChildIndex(item.controlItem, at);
+            if (item.controlTitle != null)
+                panelRecords.Controls.SetChildIndex(item.controlTitle, at + 1);
+        }
+
         #endregion // Control Adding/Removing
 
         #region Win Forms Designer generated code
@@ -809,7 +823,7 @@ namespace GarroTo.Controls
     public class ReportRecords : Collection<ReportRecord>
     {
         /// <summary>
-        /// Frame that is told about every insert, removal and clear.
+        /// Frame that is told about every insert, removal, clear and replacement.
         /// </summary>
         ReportFrame rf;
 
@@ -859,6 +873,17 @@ namespace GarroTo.Controls
             base.ClearItems();
 
             rf.AllRecordsRemoved();
+        }
+
+        /// <summary>
+        /// Spoof to react on items replacing.
+        /// </summary>
+        protected override void SetItem(int index, ReportRecord item)
+        {
+            ReportRecord rec = this.Items[index];
+            base.SetItem(index, item);
+
+            rf.RecordReplaced(rec, item);
         }
     }
 
