@@ -76,5 +76,31 @@ namespace QualaTia.Tests
 				r[1] = new ReportRecord("d", "d.", Icons.IconType.Warning);
 			}));
 		}
+
+		/// <summary>Rows of the pick line's pixels in a column of the drawn diagram</summary>
+		static int[] PickRows(Bitmap b, int x)
+		{
+			return Enumerable.Range(0, b.Height).Where(y => b.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()).ToArray();
+		}
+
+		[Fact]
+		public void Diagram_OlderPicksLeftOfNewerOnes_OnlyTheScaleLengthShown()
+		{
+			GarroTo.Controls.Diagrams.DataChannel dc = new GarroTo.Controls.Diagrams.DataChannel(10, "");
+			dc.AddPick("", 0, 0);
+			dc.AddPick("", 100, 5);
+			dc.AddPick("", 0, 15);
+			using (GarroTo.Controls.Diagrams.Diagram d = new GarroTo.Controls.Diagrams.Diagram())
+			using (Bitmap b = new Bitmap(206, 106))
+			{
+				d.Size = b.Size;
+				d.ClrPicks = Color.Red;
+				d.SetDataChannel(dc);
+				d.DrawToBitmap(b, new Rectangle(Point.Empty, b.Size));
+				// 200 pixels for the last 10 s: the pick of 5 s (the top) at the left edge, the one of 15 s at the right
+				Assert.True(PickRows(b, 5).Min() < PickRows(b, 100).Min());
+				Assert.True(PickRows(b, 100).Min() < PickRows(b, 195).Min());
+			}
+		}
 	}
 }

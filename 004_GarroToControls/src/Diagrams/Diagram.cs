@@ -469,7 +469,7 @@ namespace GarroTo.Controls.Diagrams
 
             for (int i = dc.Picks.Count - 1; i >= 0; i--)
             {
-                int curx = (int)(x + (thisArg - dc.GetArg(i)) * scaleX);
+                int curx = (int)(x + (dc.GetArg(i) - firstArg) * scaleX);
                 int cury = (int)(y + h - 1 - ((dc.GetVal(i) - graphMinVal) * scaleY));
                 if (i < dc.Picks.Count - 1)
                 {
