@@ -102,5 +102,27 @@ namespace QualaTia.Tests
 				Assert.True(PickRows(b, 100).Min() < PickRows(b, 195).Min());
 			}
 		}
+
+		[Fact]
+		public void DrawTranspImage_LeftPartCutOffAtNegativeX()
+		{
+			Color[] row = { Color.White, Color.Red, Color.Lime, Color.Blue };
+			using (Bitmap src = new Bitmap(4, 2))
+			using (Bitmap dst = new Bitmap(4, 2))
+			{
+				for (int x = 0; x < 4; x++)
+				{
+					src.SetPixel(x, 0, row[x]);
+					src.SetPixel(x, 1, row[x]);
+					dst.SetPixel(x, 0, Color.Black);
+					dst.SetPixel(x, 1, Color.Black);
+				}
+				GraphUtils.DrawTranspImage(src, dst, -2, 0, false);
+				// the first pixel's colour (white) is the transparent one
+				foreach (int y in new[] { 0, 1 })
+					Assert.Equal(new[] { Color.Lime.ToArgb(), Color.Blue.ToArgb(), Color.Black.ToArgb(), Color.Black.ToArgb() },
+						Enumerable.Range(0, 4).Select(x => dst.GetPixel(x, y).ToArgb()).ToArray());
+			}
+		}
 	}
 }

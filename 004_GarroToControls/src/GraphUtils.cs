@@ -73,10 +73,13 @@ namespace GarroTo.Controls
 		/// <param name="apply50PercentsAlfa"></param>
 		public static void DrawTranspImage(Bitmap bmpSrc, Bitmap bmpDest, int dstX, int dstY, bool apply50PercentsAlfa)
 		{
+			int srcX = 0;
 			int srcY = 0;
 			int w = bmpSrc.Width;
 			int h = bmpSrc.Height;
 			if (dstX < 0) {
+				srcX = -dstX;
+				w += dstX;
 				dstX = 0;
 			}
 			if (dstY < 0) {
@@ -111,7 +114,7 @@ namespace GarroTo.Controls
 			// suppose first pixel as background pixel index
 			int backPixel = inpBuff[0];
 
-			int srcP = (srcY) * inpStride4;
+			int srcP = (srcY) * inpStride4 + srcX;
 			int dstP = (dstY * outStride4) + dstX;
 
 			while (srcP < imSize4 && h > 0) {
