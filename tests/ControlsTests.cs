@@ -124,5 +124,25 @@ namespace QualaTia.Tests
 						Enumerable.Range(0, 4).Select(x => dst.GetPixel(x, y).ToArgb()).ToArray());
 			}
 		}
+
+		[Fact]
+		public void InfoBrick_WidenedOnly_RepaintedAtItsNewSize()
+		{
+			using (BricksPan pan = new BricksPan())
+			{
+				InfoBrick brick = new InfoBrick();
+				pan.AddBrick(brick);
+				pan.ClrBrickEvenBack = Color.Lime;
+				brick.Size = new Size(100, 50);
+				using (Bitmap b = new Bitmap(100, 50))
+					brick.DrawToBitmap(b, new Rectangle(0, 0, 100, 50));
+				brick.Width = 120;
+				using (Bitmap b = new Bitmap(120, 50))
+				{
+					brick.DrawToBitmap(b, new Rectangle(0, 0, 120, 50));
+					Assert.Equal(Color.Lime.ToArgb(), b.GetPixel(115, 2).ToArgb());
+				}
+			}
+		}
 	}
 }

@@ -217,7 +217,7 @@ namespace GarroTo.Controls {
         /// </summary>
         /// <param name="e"></param>
         protected override void OnResize(EventArgs e) {
-            if (!needFullRepaint && backImg != null && prevResizeH != Height && prevResizeW != Width) {
+            if (!needFullRepaint && backImg != null && (prevResizeH != Height || prevResizeW != Width)) {
                 needFullRepaint = true;
             }
             base.OnResize(e);
