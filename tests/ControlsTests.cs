@@ -144,5 +144,18 @@ namespace QualaTia.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void BricksPan_RemoveAllBricks_RemovesTheBricksTheDesignerAdded()
+		{
+			using (BricksPan pan = new BricksPan())
+			{
+				pan.Controls.Add(new InfoBrick());
+				pan.Controls.Add(new InfoBrick());
+				pan.RemoveAllBricks();
+				Assert.Equal(0, pan.Controls.Count);
+				Assert.Equal(0, pan.BricksCount);
+			}
+		}
 	}
 }

@@ -407,6 +407,7 @@ namespace GarroTo.Controls
 
 		public void RemoveAllBricks()
 		{
+			XLoadControls();
 			SuspendLayout();
 			SuspendArrange();
 			for(int i=Layout.Count-1;i>=0;i--)
