@@ -153,7 +153,7 @@ namespace QualaTia.Tests
 				pan.Controls.Add(new InfoBrick());
 				pan.Controls.Add(new InfoBrick());
 				pan.RemoveAllBricks();
-				Assert.Equal(0, pan.Controls.Count);
+				Assert.Empty(pan.Controls);
 				Assert.Equal(0, pan.BricksCount);
 			}
 		}
