@@ -157,5 +157,21 @@ namespace QualaTia.Tests
 				Assert.Equal(0, pan.BricksCount);
 			}
 		}
+
+		[Fact]
+		public void Thumb_BorderOfTwoPixelsOnEverySide()
+		{
+			using (Thumb t = new Thumb())
+			using (Bitmap b = new Bitmap(40, 20))
+			{
+				t.Size = b.Size;
+				t.BorderSize = 2;
+				t.DrawToBitmap(b, new Rectangle(Point.Empty, b.Size));
+				int border = GraphUtils.GetMixedColor(t.BackColor, t.ForeColor, 0.0, 5.0, 4.0).ToArgb();
+				Assert.Equal(new[] { border, border, border, border },
+					new[] { b.GetPixel(1, 10).ToArgb(), b.GetPixel(38, 10).ToArgb(), b.GetPixel(20, 1).ToArgb(), b.GetPixel(20, 18).ToArgb() });
+				Assert.NotEqual(border, b.GetPixel(37, 10).ToArgb());
+			}
+		}
 	}
 }

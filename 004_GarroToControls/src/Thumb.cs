@@ -171,7 +171,7 @@ namespace GarroTo.Controls
 			g.DrawString(ButtonTxt,Font,b,(Width-ssz.Width+1)/2,(Height-ssz.Height-y)/2+y);
 			Pen drawPen=new Pen(clr);
 			for(int i=0;i<borderSize;i++)
-				g.DrawRectangle(drawPen,i,i,Width-1-i,Height-1-i);
+				g.DrawRectangle(drawPen,i,i,Width-1-2*i,Height-1-2*i);
 			e.Graphics.DrawImage(BMP,0,0);
 			g.Dispose();
 			BMP.Dispose();
