@@ -173,6 +173,8 @@ namespace GarroTo.Controls
 			for(int i=0;i<borderSize;i++)
 				g.DrawRectangle(drawPen,i,i,Width-1-2*i,Height-1-2*i);
 			e.Graphics.DrawImage(BMP,0,0);
+			drawPen.Dispose();
+			b.Dispose();
 			g.Dispose();
 			BMP.Dispose();
 		}
