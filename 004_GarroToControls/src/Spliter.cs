@@ -135,6 +135,8 @@ namespace GarroTo.Controls
 					e.Graphics.DrawLine(p1,X1,i+1,X2,i+1);
 				}
 			}
+			p1.Dispose();
+			p2.Dispose();
 		}
 
 		private void Spliter_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
