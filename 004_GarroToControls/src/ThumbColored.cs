@@ -68,7 +68,7 @@ namespace GarroTo.Controls
         IContainer components = null;
         /// <summary>
         /// Cached background for the current style. It is null until first requested or after the
-        /// style changes, and it is disposed with the control.
+        /// style changes, and it is disposed when the style changes or with the control.
         /// </summary>
         Bitmap bgBitmap = null;
 
@@ -81,11 +81,13 @@ namespace GarroTo.Controls
             get { return thumbColor; }
             set 
             {
-                // Assigning the current style again does nothing. A new style clears the cache so
-                // that the next paint loads the matching image.
+                // Assigning the current style again does nothing. A new style disposes and clears
+                // the cache so that the next paint loads the matching image.
                 if (thumbColor != value)
                 {
                     thumbColor = value;
+                    if (bgBitmap != null)
+                        bgBitmap.Dispose();
                     bgBitmap = null;
                     this.Invalidate();
                 }
