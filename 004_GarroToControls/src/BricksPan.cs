@@ -667,10 +667,13 @@ namespace GarroTo.Controls
 				allocY*=2;
 			float fntsize=150;
 			SizeF DrawnBlock;
+			Font F; // a replaced font is disposed unless it is the one the user set
 			do
 			{
 				fntsize-=fntsize/3;
+				F=propFntValue;
 				propFntValue=new Font(propFntValue.Name,fntsize,propFntValue.Style);
+				if(F!=fntValue) F.Dispose();
 				DrawnBlock=T.MeasureString("ABCxyz",propFntValue);
 			}
 			while(fntsize>8&&DrawnBlock.Height>allocY);
@@ -678,7 +681,9 @@ namespace GarroTo.Controls
 			do
 			{
 				fntsize-=fntsize/20;
+				F=propFntValue;
 				propFntValue=new Font(propFntValue.Name,fntsize,propFntValue.Style);
+				if(F!=fntValue) F.Dispose();
 				DrawnBlock=T.MeasureString("ABCxyz",propFntValue);
 			}
 			while(fntsize>8&&DrawnBlock.Height>allocY);
@@ -692,11 +697,15 @@ namespace GarroTo.Controls
 			do
 			{
 				fntsize-=fntsize/20;
+				F=propFntTitle;
 				propFntTitle=new Font(propFntTitle.Name,fntsize,propFntTitle.Style);
+				if(F!=fntTitle) F.Dispose();
 				DrawnBlock=T.MeasureString("ABCxyz",propFntTitle);
 			}
 			while(fntsize>5&&DrawnBlock.Height>allocY);
+			F=propFntMesureUnit;
 			propFntMesureUnit=new Font(propFntMesureUnit.Name,fntsize*1.05f,propFntMesureUnit.Style);
+			if(F!=fntMesureUnit) F.Dispose();
 			T.Dispose();
 			BMP.Dispose();
 		}
