@@ -691,6 +691,8 @@ namespace GarroTo.Controls
 			float heightT=allocY*0.47f;
 			if(heightT<10&&propSmoothing&&!mode)
 			{
+				T.Dispose();
+				BMP.Dispose();
 				SetBricksFonts(true);
 				return;
 			}
