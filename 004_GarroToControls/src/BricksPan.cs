@@ -388,6 +388,7 @@ namespace GarroTo.Controls
 
 		public void AddBrick(Control C)
 		{
+			XLoadControls();
 			AddBrick(C,Layout.Count);
 		}
 
