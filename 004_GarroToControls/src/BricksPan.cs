@@ -705,7 +705,7 @@ namespace GarroTo.Controls
 				if(F!=fntTitle) F.Dispose();
 				DrawnBlock=T.MeasureString("ABCxyz",propFntTitle);
 			}
-			while(fntsize>5&&DrawnBlock.Height>allocY);
+			while(fntsize>5&&DrawnBlock.Height>heightT);
 			F=propFntMesureUnit;
 			propFntMesureUnit=new Font(propFntMesureUnit.Name,fntsize*1.05f,propFntMesureUnit.Style);
 			if(F!=fntMesureUnit) F.Dispose();
