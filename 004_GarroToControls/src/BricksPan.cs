@@ -780,6 +780,7 @@ namespace GarroTo.Controls
 					ResumeArrange();
 			}
 			pe.Graphics.Clear(BackColor);
+			base.OnPaint(pe); // raises Paint over the cleared background
 		}
 		protected override void OnResize(EventArgs e)
 		{
