@@ -309,6 +309,8 @@ namespace GarroTo.Controls {
                     b2 = new SolidBrush(clr2);
                     tw3 = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
                     g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, b2, 4f, ((h1 - tw1.Height) - tw3.Height) / 7 + 1);
+                    b1.Dispose();
+                    b2.Dispose();
                     break;
                 case BrickValAlignment.Right:
                     b3 = new SolidBrush(clr1);
@@ -319,6 +321,8 @@ namespace GarroTo.Controls {
                     b4 = new SolidBrush(clr2);
                     tw5 = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
                     g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, b4, (w1 - tw5.Width) - 4, ((h1 - tw4.Height) - tw5.Height) / 7 + 1);
+                    b3.Dispose();
+                    b4.Dispose();
                     break;
                 case BrickValAlignment.Center:
                     string sMeas = Title + (MesureUnit != "" ? ", " + MesureUnit : "");
@@ -332,6 +336,8 @@ namespace GarroTo.Controls {
                     b23 = new SolidBrush(clr2);
                     tw23 = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
                     g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, b23, (w1 - tw23.Width) / 2 + 1, ((h1 - tw.Height) - tw23.Height) / 2 + 1);
+                    b.Dispose();
+                    b23.Dispose();
                     break;
             }
 
