@@ -393,6 +393,7 @@ namespace GarroTo.Controls {
                         bmp.SetPixel(bw - 1, focusMarkSize - 1, focusMarkClr);
                         break;
                 }
+                p.Dispose();
             }
             // end focus highlight
                 
