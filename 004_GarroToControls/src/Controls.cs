@@ -391,6 +391,7 @@ namespace GarroTo.Controls
             {
                 //create offscreen bitmap
 
+                FreeBMP();
                 bmp = new Bitmap(w, h);
                 Graphics gb = Graphics.FromImage(bmp);
 
