@@ -139,6 +139,7 @@ namespace GarroTo.Controls
             RectangleF r = new RectangleF(PaddingScaled,PaddingScaled,Width - PaddingScaled * 2, h - PaddingScaled * 2);
             SolidBrush br = new SolidBrush(ForeColor);
             g.DrawString(Text, Font, br, r);
+            br.Dispose();
         }
 
         #endregion // Rendering
