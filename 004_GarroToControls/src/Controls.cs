@@ -439,6 +439,7 @@ namespace GarroTo.Controls
             // the same offsets GetRequiredHeight reserved.
             SolidBrush br = new SolidBrush(ForeColor);
             g.DrawString(Text, Font, br, rTxt);
+            br.Dispose();
         }
 
         #endregion // Rendering
