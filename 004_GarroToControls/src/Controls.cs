@@ -423,7 +423,9 @@ namespace GarroTo.Controls
                 {
                     // The icon goes at the top-left padding corner of the bitmap, so its top sz/4
                     // pixels lie above the gradient band.
-                    GraphUtils.DrawTranspImage(Icons.GetIcon(IconType), bmp, PaddingScaled, PaddingScaled, false);
+                    // Each lookup reads a new bitmap, which is disposed once drawn.
+                    using (Bitmap iconBmp = Icons.GetIcon(IconType))
+                        GraphUtils.DrawTranspImage(iconBmp, bmp, PaddingScaled, PaddingScaled, false);
                 }
 
                 pen.Dispose();
