@@ -689,7 +689,7 @@ namespace GarroTo.Controls
 
         /// <summary>
         /// Called after the record has left the collection. Removes the record's title and text
-        /// controls from the panel using the references that RecordAdded stored.
+        /// controls from the panel using the references that RecordAdded stored, and disposes them.
         /// </summary>
         internal void RecordRemoved(ReportRecord rec)
         {
@@ -698,10 +698,12 @@ namespace GarroTo.Controls
             if (rec.controlTitle != null)
             {
                 panelRecords.Controls.Remove(rec.controlTitle);
+                rec.controlTitle.Dispose();
             }
             if (rec.controlItem != null)
             {
                 panelRecords.Controls.Remove(rec.controlItem);
+                rec.controlItem.Dispose();
             }
             // The panel also holds the placeholder and the templates; the record has already
             // left the collection.
@@ -715,15 +717,16 @@ namespace GarroTo.Controls
         }
 
         /// <summary>
-        /// Called after the collection has been cleared. Removes the records' controls from the
-        /// panel, keeping the placeholder and the templates, and shows the placeholder title.
+        /// Called after the collection has been cleared. Disposes the records' controls, which takes
+        /// them out of the panel, keeping the placeholder and the templates, and shows the
+        /// placeholder title.
         /// </summary>
         internal void AllRecordsRemoved()
         {
             SuspendLayout();
             for (int i = panelRecords.Controls.Count - 1; i >= 0; i--)
                 if (panelRecords.Controls[i] != titleNoRecords && panelRecords.Controls[i] != templateItem && panelRecords.Controls[i] != templateTitle)
-                    panelRecords.Controls.RemoveAt(i);
+                    panelRecords.Controls[i].Dispose();
             titleNoRecords.Show();
             ResumeLayout();
         }
