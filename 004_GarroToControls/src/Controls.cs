@@ -182,6 +182,7 @@ namespace GarroTo.Controls
             // Every resize, including the one OnPaint makes, queues a repaint so the required
             // height is recomputed for the new width.
             Invalidate();
+            base.OnResize(e);
         }
 
         #endregion // Event handlers
