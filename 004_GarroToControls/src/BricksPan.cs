@@ -388,6 +388,7 @@ namespace GarroTo.Controls
 
 		public void AddBrick(Control C)
 		{
+			XLoadControls();
 			AddBrick(C,Layout.Count);
 		}
 
@@ -407,6 +408,7 @@ namespace GarroTo.Controls
 
 		public void RemoveAllBricks()
 		{
+			XLoadControls();
 			SuspendLayout();
 			SuspendArrange();
 			for(int i=Layout.Count-1;i>=0;i--)
@@ -666,10 +668,13 @@ namespace GarroTo.Controls
 				allocY*=2;
 			float fntsize=150;
 			SizeF DrawnBlock;
+			Font F; // a replaced font is disposed unless it is the one the user set
 			do
 			{
 				fntsize-=fntsize/3;
+				F=propFntValue;
 				propFntValue=new Font(propFntValue.Name,fntsize,propFntValue.Style);
+				if(F!=fntValue) F.Dispose();
 				DrawnBlock=T.MeasureString("ABCxyz",propFntValue);
 			}
 			while(fntsize>8&&DrawnBlock.Height>allocY);
@@ -677,7 +682,9 @@ namespace GarroTo.Controls
 			do
 			{
 				fntsize-=fntsize/20;
+				F=propFntValue;
 				propFntValue=new Font(propFntValue.Name,fntsize,propFntValue.Style);
+				if(F!=fntValue) F.Dispose();
 				DrawnBlock=T.MeasureString("ABCxyz",propFntValue);
 			}
 			while(fntsize>8&&DrawnBlock.Height>allocY);
@@ -685,17 +692,23 @@ namespace GarroTo.Controls
 			float heightT=allocY*0.47f;
 			if(heightT<10&&propSmoothing&&!mode)
 			{
+				T.Dispose();
+				BMP.Dispose();
 				SetBricksFonts(true);
 				return;
 			}
 			do
 			{
 				fntsize-=fntsize/20;
+				F=propFntTitle;
 				propFntTitle=new Font(propFntTitle.Name,fntsize,propFntTitle.Style);
+				if(F!=fntTitle) F.Dispose();
 				DrawnBlock=T.MeasureString("ABCxyz",propFntTitle);
 			}
-			while(fntsize>5&&DrawnBlock.Height>allocY);
+			while(fntsize>5&&DrawnBlock.Height>heightT);
+			F=propFntMesureUnit;
 			propFntMesureUnit=new Font(propFntMesureUnit.Name,fntsize*1.05f,propFntMesureUnit.Style);
+			if(F!=fntMesureUnit) F.Dispose();
 			T.Dispose();
 			BMP.Dispose();
 		}
@@ -767,6 +780,7 @@ namespace GarroTo.Controls
 					ResumeArrange();
 			}
 			pe.Graphics.Clear(BackColor);
+			base.OnPaint(pe); // raises Paint over the cleared background
 		}
 		protected override void OnResize(EventArgs e)
 		{

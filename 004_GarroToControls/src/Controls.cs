@@ -139,6 +139,7 @@ namespace GarroTo.Controls
             RectangleF r = new RectangleF(PaddingScaled,PaddingScaled,Width - PaddingScaled * 2, h - PaddingScaled * 2);
             SolidBrush br = new SolidBrush(ForeColor);
             g.DrawString(Text, Font, br, r);
+            br.Dispose();
         }
 
         #endregion // Rendering
@@ -181,6 +182,7 @@ namespace GarroTo.Controls
             // Every resize, including the one OnPaint makes, queues a repaint so the required
             // height is recomputed for the new width.
             Invalidate();
+            base.OnResize(e);
         }
 
         #endregion // Event handlers
@@ -391,6 +393,7 @@ namespace GarroTo.Controls
             {
                 //create offscreen bitmap
 
+                FreeBMP();
                 bmp = new Bitmap(w, h);
                 Graphics gb = Graphics.FromImage(bmp);
 
@@ -421,7 +424,9 @@ namespace GarroTo.Controls
                 {
                     // The icon goes at the top-left padding corner of the bitmap, so its top sz/4
                     // pixels lie above the gradient band.
-                    GraphUtils.DrawTranspImage(Icons.GetIcon(IconType), bmp, PaddingScaled, PaddingScaled, false);
+                    // Each lookup reads a new bitmap, which is disposed once drawn.
+                    using (Bitmap iconBmp = Icons.GetIcon(IconType))
+                        GraphUtils.DrawTranspImage(iconBmp, bmp, PaddingScaled, PaddingScaled, false);
                 }
 
                 pen.Dispose();
@@ -437,6 +442,7 @@ namespace GarroTo.Controls
             // the same offsets GetRequiredHeight reserved.
             SolidBrush br = new SolidBrush(ForeColor);
             g.DrawString(Text, Font, br, rTxt);
+            br.Dispose();
         }
 
         #endregion // Rendering
@@ -646,7 +652,8 @@ namespace GarroTo.Controls
                 titleNoRecords.Hide();
             }
 
-            if (index < Records.Count)
+            // Records.Count already includes the new record, so an append has index Count - 1.
+            if (index == Records.Count - 1)
             {
                 //at the end
                 panelRecords.Controls.Add(ci);
@@ -663,11 +670,16 @@ namespace GarroTo.Controls
             else
             {
                 //at the 0 (1 form the end)
+                // BringToFront moves a control to the start of the Controls collection, which is
+                // docked last, so a record put at the head is shown below the others, its title
+                // above its text.
                 if (ct != null)
                 {
                     panelRecords.Controls.Add(ct);
+                    ct.BringToFront();
                 }
                 panelRecords.Controls.Add(ci);
+                ci.BringToFront();
             }
 
             ResumeLayout();
@@ -678,7 +690,7 @@ namespace GarroTo.Controls
 
         /// <summary>
         /// Called after the record has left the collection. Removes the record's title and text
-        /// controls from the panel using the references that RecordAdded stored.
+        /// controls from the panel using the references that RecordAdded stored, and disposes them.
         /// </summary>
         internal void RecordRemoved(ReportRecord rec)
         {
@@ -687,12 +699,16 @@ namespace GarroTo.Controls
             if (rec.controlTitle != null)
             {
                 panelRecords.Controls.Remove(rec.controlTitle);
+                rec.controlTitle.Dispose();
             }
             if (rec.controlItem != null)
             {
                 panelRecords.Controls.Remove(rec.controlItem);
+                rec.controlItem.Dispose();
             }
-            if (panelRecords.Controls.Count == 0)
+            // The panel also holds the placeholder and the templates; the record has already
+            // left the collection.
+            if (Records.Count == 0)
             {
                 // re-show 'no records' title
                 titleNoRecords.Show();
@@ -702,15 +718,32 @@ namespace GarroTo.Controls
         }
 
         /// <summary>
-        /// Called after the collection has been cleared. Empties the panel's Controls collection
-        /// and shows the placeholder title.
+        /// Called after the collection has been cleared. Disposes the records' controls, which takes
+        /// them out of the panel, keeping the placeholder and the templates, and shows the
+        /// placeholder title.
         /// </summary>
         internal void AllRecordsRemoved()
         {
             SuspendLayout();
-            panelRecords.Controls.Clear();
+            for (int i = panelRecords.Controls.Count - 1; i >= 0; i--)
+                if (panelRecords.Controls[i] != titleNoRecords && panelRecords.Controls[i] != templateItem && panelRecords.Controls[i] != templateTitle)
+                    panelRecords.Controls[i].Dispose();
             titleNoRecords.Show();
             ResumeLayout();
+        }
+
+        /// <summary>
+        /// Called after a record has been replaced in the collection. Removes the old record's
+        /// controls and shows the new record's controls in their place.
+        /// </summary>
+        internal void RecordReplaced(ReportRecord old, ReportRecord item)
+        {
+            int at = panelRecords.Controls.GetChildIndex(old.controlItem);
+            RecordRemoved(old);
+            RecordAdded(Records.Count - 1, item);
+            panelRecords.Controls.SetChildIndex(item.controlItem, at);
+            if (item.controlTitle != null)
+                panelRecords.Controls.SetChildIndex(item.controlTitle, at + 1);
         }
 
         #endregion // Control Adding/Removing
@@ -799,7 +832,7 @@ namespace GarroTo.Controls
     public class ReportRecords : Collection<ReportRecord>
     {
         /// <summary>
-        /// Frame that is told about every insert, removal and clear.
+        /// Frame that is told about every insert, removal, clear and replacement.
         /// </summary>
         ReportFrame rf;
 
@@ -849,6 +882,17 @@ namespace GarroTo.Controls
             base.ClearItems();
 
             rf.AllRecordsRemoved();
+        }
+
+        /// <summary>
+        /// Spoof to react on items replacing.
+        /// </summary>
+        protected override void SetItem(int index, ReportRecord item)
+        {
+            ReportRecord rec = this.Items[index];
+            base.SetItem(index, item);
+
+            rf.RecordReplaced(rec, item);
         }
     }
 
