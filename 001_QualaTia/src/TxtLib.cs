@@ -426,8 +426,8 @@ namespace QualaTia
 		/// <summary>
 		/// This is a property rather than a field, so LoadTexts never sees it. Each read returns
 		/// CurrentCulture's CurrencySymbol (the regional settings); for example, under a culture
-		/// whose symbol is "€" the getter returns "€". The empty setter discards any assignment, so the symbol cannot be
-		/// pinned to a fixed value.
+		/// whose symbol is "€" the getter returns "€". The empty setter discards any assignment,
+		/// so the symbol cannot be pinned to a fixed value.
 		/// </summary>
 		public static string mUnit_Money
 		{
