@@ -1,15 +1,3 @@
-namespace RustemSoft.Skater
-{
-	using System;
-	using System.Reflection;
-
-
-	[AttributeUsage (AttributeTargets.Assembly | AttributeTargets.Class)]
-	public class Skater_NET_Obfuscator : Attribute {
-  	public string name;
-  }
-}
-
 namespace QualaTia.ScanProc.DEMO
 {
     using System;
