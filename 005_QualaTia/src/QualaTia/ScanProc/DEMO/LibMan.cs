@@ -1,5 +1,3 @@
-using IGZ = QualaTia;
-
 namespace QualaTia.ScanProc.DEMO {
 	public class LibMan
 	{
