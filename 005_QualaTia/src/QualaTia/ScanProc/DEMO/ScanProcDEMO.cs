@@ -193,7 +193,7 @@ namespace QualaTia.ScanProc.DEMO
 
       AddParam (PARAMID_ITA_FIRSTCYL, paramTitle_ITA_FIRSTCYL, TxtLib.mUnit_Degree, TxtLib.paramComment_OBDII_ITA_FIRSTCYL, false, true, true);
       AddParam (PARAMID_LOADVALUE, paramTitle_LOADVALUE, TxtLib.mUnit_Percent, TxtLib.paramComment_OBDII_LOADVALUE, false, true, true);
-      AddParam ((InfoCells.InfoItem) iiO2LoopClosed, PARAMID_FSSTATUS1, paramTitle_FSSTATUS1, "", TxtLib.paramComment_OBDII_FSSTATUS, false, false, false);
+      AddParam (iiO2LoopClosed, PARAMID_FSSTATUS1, paramTitle_FSSTATUS1, "", TxtLib.paramComment_OBDII_FSSTATUS, false, false, false);
       AddParam (PARAMID_FUELPRESS, paramTitle_FUELPRESS, TxtLib.mUnit_Bar, TxtLib.paramComment_OBDII_FUELPRESS, false, true, true);
       AddParam (PARAMID_THROTTLEPOS, paramTitle_THROTTLEPOS, TxtLib.mUnit_Percent, TxtLib.paramComment_OBDII_THROTTLEPOS, false, true, true);
       AddParam (PARAMID_STFT1B1, paramTitle_O2_Bank1_Sens1, TxtLib.mUnit_miliVolts, TxtLib.paramComment_OBDII_O2_Sens1, false, true, true);
