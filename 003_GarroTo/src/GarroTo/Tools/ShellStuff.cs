@@ -78,9 +78,9 @@ namespace GarroTo.Tools{
 			int				res = 0;
 
 			if(IsPlatformCE())
-				res = SystemParametersInfoW_CE((uint)SPI_GETPLATFORMTYPE, (uint)sb.Capacity, sb, 0);
+				res = SystemParametersInfoW_CE(SPI_GETPLATFORMTYPE, (uint)sb.Capacity, sb, 0);
 			else
-				res = SystemParametersInfoW_DT((uint)SPI_GETPLATFORMTYPE, (uint)sb.Capacity, sb, 0);
+				res = SystemParametersInfoW_DT(SPI_GETPLATFORMTYPE, (uint)sb.Capacity, sb, 0);
 
 			if(0 == res)
 				return "Error getting Platform Type...";
