@@ -46,12 +46,10 @@ namespace QualaTia.InfoCells
 		{
 			get
 			{
-				bool flag;
 				lock (this.theLocker)
 				{
-					flag = this.explorable;
+					return this.explorable;
 				}
-				return flag;
 			}
 			set
 			{
@@ -82,12 +80,10 @@ namespace QualaTia.InfoCells
 		{
 			get
 			{
-				string str;
 				lock (this.theLocker)
 				{
-					str = this.propGroup;
+					return this.propGroup;
 				}
-				return str;
 			}
 			set
 			{
@@ -102,12 +98,10 @@ namespace QualaTia.InfoCells
 		{
 			get
 			{
-				string str;
 				lock (this.theLocker)
 				{
-					str = this.propTitle;
+					return this.propTitle;
 				}
-				return str;
 			}
 			set
 			{
@@ -122,12 +116,10 @@ namespace QualaTia.InfoCells
 		{
 			get
 			{
-				string str;
 				lock (this.theLocker)
 				{
-					str = this.propDescription;
+					return this.propDescription;
 				}
-				return str;
 			}
 			set
 			{
@@ -143,12 +135,10 @@ namespace QualaTia.InfoCells
 
 			get
 			{
-				string str;
 				lock (this.theLocker)
 				{
-					str = this.propMesureUnit;
+					return this.propMesureUnit;
 				}
-				return str;
 			}
 			set
 			{
@@ -175,20 +165,18 @@ namespace QualaTia.InfoCells
 		{
 			get
 			{
-				bool flag;
 				if (this.ValSrcType == InfoItem.SrcDataType.ivtUndefined)
 				{
-					flag = false;
+					return false;
 				}
 				else if (this.propAC == null)
 				{
-					flag = false;
+					return false;
 				}
 				else
 				{
-					flag = (!this.propAC.IsValInAlarmZone(this) ? false : true);
+					return this.propAC.IsValInAlarmZone(this);
 				}
-				return flag;
 			}
 		}
 
@@ -196,12 +184,10 @@ namespace QualaTia.InfoCells
 		{
 			get
 			{
-				bool flag;
 				lock (this.theLocker)
 				{
-					flag = this.ValSrcType == InfoItem.SrcDataType.ivtUndefined;
+					return this.ValSrcType == InfoItem.SrcDataType.ivtUndefined;
 				}
-				return flag;
 			}
 		}
 
@@ -241,39 +227,33 @@ namespace QualaTia.InfoCells
 
 		public static implicit operator bool(InfoItem ii)
 		{
-			bool flag;
 			lock (ii.theLocker)
 			{
-				flag = ii.valBool;
+				return ii.valBool;
 			}
-			return flag;
 		}
 
 		public static implicit operator double(InfoItem ii)
 		{
-			double num;
 			lock (ii.theLocker)
 			{
-				num = ii.valDouble;
+				return ii.valDouble;
 			}
-			return num;
 		}
 
 		public static implicit operator string(InfoItem ii)
 		{
-			string str;
 			lock (ii.theLocker)
 			{
 				if (ii.ValSrcType == InfoItem.SrcDataType.ivtUndefined)
                 {
-					str = InfoItem.UndefinedValueStr;
+					return InfoItem.UndefinedValueStr;
 				}
 				else
 				{
-					str = ii.valString;
+					return ii.valString;
 				}
 			}
-			return str;
 		}
 
 		public void Undef()
