@@ -262,7 +262,7 @@ namespace QualaTia.InfoCells
 			{
 				this.ValSrcType = InfoItem.SrcDataType.ivtUndefined;
 				this.valString = null;
-				this.valLong = (long)0;
+				this.valLong = 0;
 				this.valDouble = double.NaN;
 				this.valBool = false;
 			}
@@ -296,7 +296,7 @@ namespace QualaTia.InfoCells
 			}
 			else
 			{
-				this.Set(d, d.ToString(string.Concat("F", prec)));
+				this.Set(d, d.ToString("F" + prec));
 			}
 		}
 
@@ -322,7 +322,7 @@ namespace QualaTia.InfoCells
 			{
 				this.ValSrcType = InfoItem.SrcDataType.ivtLong;
 				this.valLong = i;
-				this.valDouble = (double)i;
+				this.valDouble = i;
 				this.valString = s;
 			}
 		}
