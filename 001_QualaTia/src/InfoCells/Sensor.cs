@@ -11,30 +11,26 @@ namespace QualaTia.InfoCells
 
 		public bool SensOn(bool sensVal)
 		{
-			bool result;
 			lock (lockObject)
 			{
 				if (acceptFlag && (sensValue == sensVal))
 				{
 					acceptFlag = false;
-					result = true;
+					return true;
 				}
 				else
 				{
-					result = false;
+					return false;
 				}
 			}
-			return result;
 		} //SensOn()
 
 		public bool Value
 		{
 			get
 			{
-				bool result;
 				lock (lockObject)
-					result = sensValue;
-				return result;
+					return sensValue;
 			}
 			set
 			{
@@ -53,10 +49,8 @@ namespace QualaTia.InfoCells
 		{
 			get
 			{
-				bool result;
 				lock (lockObject)
-					result = acceptFlag;
-				return result;
+					return acceptFlag;
 			}
 		} //get: CanSens
 
