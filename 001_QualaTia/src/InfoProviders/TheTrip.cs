@@ -295,9 +295,9 @@ namespace QualaTia.InfoProviders
 					iiEndTime.Set(new DateTime(misum.endDateTime.Ticks).AddSeconds(iiTimeLeft));
 					((ManualAlarmController)iiEndTime.AC).InAlarmZone = false;
 					iiFuelRequiredTotal.Set(iiFuelConsumed / rate,2);
-					double ffff = iiFuelRequiredTotal - iiFuelConsumed;
-					iiFuelRequiredLeft.Set(ffff, StrUtils.GetFuelAmountStr(ffff));
-					iiMoneyRequiredTotal.Set(iiMoneyConsumed + ffff * AppProperties.FuelPrice, 2);
+					double fuelRequiredLeft = iiFuelRequiredTotal - iiFuelConsumed;
+					iiFuelRequiredLeft.Set(fuelRequiredLeft, StrUtils.GetFuelAmountStr(fuelRequiredLeft));
+					iiMoneyRequiredTotal.Set(iiMoneyConsumed + fuelRequiredLeft * AppProperties.FuelPrice, 2);
 				}
 				// Trip is finished:
 				else
