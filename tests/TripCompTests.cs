@@ -21,7 +21,7 @@ namespace QualaTia.Tests
 		/// <summary>The menu item that puts the trip's item of this field into a cell</summary>
 		static object MenuFor(FormTripComp f, string table, string tripField)
 		{
-			object ii = Field(Field(f, "moneyPrv"), tripField);
+			object ii = Field(Field(f, "tripPrv"), tripField);
 			foreach (DictionaryEntry e in (Hashtable)Field(f, table))
 				if (e.Value == ii)
 					return e.Key;
@@ -54,7 +54,7 @@ namespace QualaTia.Tests
 			CleanTripFiles();
 			AppProperties.TripCompAlarmOnParams = FormTripComp.AlarmOnParams.None;
 			FormTripComp f = new FormTripComp();
-			TripEvents events = (TripEvents)Field(f, "moneyEvents");
+			TripEvents events = (TripEvents)Field(f, "tripEvents");
 			FuelCons fcon = (FuelCons)Field(f, "fcon");
 			double distance;
 			try
@@ -89,13 +89,13 @@ namespace QualaTia.Tests
 				Assert.True(Pump(f, () => events.Any(e => e.text.Contains("«" + TxtLib.titleInfoItem_TheTrip_MaxSpeed + "»"))));
 
 				// trip title and distance, a comment, a fuel price entered and one chosen from the history
-				using (FormTripProperties tp = new FormTripProperties((TheTrip)Field(f, "moneyPrv")))
+				using (FormTripProperties tp = new FormTripProperties((TheTrip)Field(f, "tripPrv")))
 				{
 					((ComboBox)Field(tp, "comboBox_Title")).Text = "Дача";
 					((TextBox)Field(tp, "textBox_Distance")).Text = "50";
 					Call(tp, "Event_FormClosing", null, new CancelEventArgs());
 				}
-				SetField(Field(f, "moneyPrv"), "CurrentTripComment", "Комментарий");
+				SetField(Field(f, "tripPrv"), "CurrentTripComment", "Комментарий");
 				AppProperties.FuelPriceHistory.Clear();
 				foreach (string price in new string[] { "45,5", "47" })
 					using (FormNewFuelPrice p = new FormNewFuelPrice())
@@ -124,7 +124,7 @@ namespace QualaTia.Tests
 				MaxAlarmController ac = (MaxAlarmController)Cell(f, "MaxSpeed").Info.AC;
 				Assert.True(ac.AlarmIfHigher);
 				Assert.Equal(1.5, ac.ValidMax);
-				TheTrip trip = (TheTrip)Field(f, "moneyPrv");
+				TheTrip trip = (TheTrip)Field(f, "tripPrv");
 				TripProps props = (TripProps)Field(trip, "CurrentTrip");
 				Assert.Equal("Дача", props.Title);
 				Assert.Equal(50, props.Distance);

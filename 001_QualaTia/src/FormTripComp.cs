@@ -34,8 +34,8 @@ public class FormTripComp : UniForm, ScanExecutorForm {
 
   private ScanChains.TripComp     tc;
 
-  private InfoProviders.TheTrip      moneyPrv;
-  private InfoProviders.TripEvents   moneyEvents;
+  private InfoProviders.TheTrip      tripPrv;
+  private InfoProviders.TripEvents   tripEvents;
   private InfoCell                   cellOn_cmsCell;
   
   private System.Windows.Forms.MainMenu mmMenu;
@@ -154,12 +154,12 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     tc = new TripComp(fcon, prms, errs);
 
     // create info providers
-    moneyPrv = new InfoProviders.TheTrip(fcon);
-    moneyEvents = new InfoProviders.TripEvents();
+    tripPrv = new InfoProviders.TheTrip(fcon);
+    tripEvents = new InfoProviders.TripEvents();
 
     // collect info items
-    foreach (InfoItem ii in moneyPrv.InfoProviderAllItems) BIND__InfoItemsLibray.Add(ii);
-    foreach (InfoItem ii in moneyEvents.InfoProviderAllItems) BIND__InfoItemsLibray.Add(ii);
+    foreach (InfoItem ii in tripPrv.InfoProviderAllItems) BIND__InfoItemsLibray.Add(ii);
+    foreach (InfoItem ii in tripEvents.InfoProviderAllItems) BIND__InfoItemsLibray.Add(ii);
     foreach (InfoItem ii in fcon.InfoProviderAllItems) BIND__InfoItemsLibray.Add(ii);
     foreach (InfoItem ii in prms.InfoProviderAllItems) BIND__InfoItemsLibray.Add(ii);
     foreach (InfoItem ii in errs.InfoProviderAllItems) BIND__InfoItemsLibray.Add(ii);
@@ -174,15 +174,15 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     {
       TripInfo ti = TripsMan.LoadTrip("CurrentTrip");
       if (ti!=null) {
-        ti.Apply(moneyPrv, moneyEvents, fcon);
+        ti.Apply(tripPrv, tripEvents, fcon);
         {
-          bool b = moneyPrv.CurrentTrip.Distance == 0 || fcon.miStartStopSum.startDateTime == DateTime.MinValue;
+          bool b = tripPrv.CurrentTrip.Distance == 0 || fcon.miStartStopSum.startDateTime == DateTime.MinValue;
           if (b) {
             if (fcon.miStartStopSum.totalDistance > 0.1)
               TripsMan.SaveFinishedTrip(ti);
             ResetTrip();
           }
-          else moneyPrv.Update();
+          else tripPrv.Update();
         }
       }
       tmMesurCycle.Enabled = true;
@@ -205,11 +205,11 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     if (bIsRunning.SensOn(true)) {
       panInfo.HalfColored = false;
       bttnRun.ButtonTxt = TxtLib.word_Pause;
-      moneyEvents.Add(TxtLib.tripEvent_Started);
+      tripEvents.Add(TxtLib.tripEvent_Started);
     } else if (bIsRunning.SensOn(false)) {
       panInfo.HalfColored = true;
       bttnRun.ButtonTxt = TxtLib.word_Run;
-      moneyEvents.Add(TxtLib.tripEvent_Paused);
+      tripEvents.Add(TxtLib.tripEvent_Paused);
     }
 
         // if startSuccessed --> parameters fetching is allowed from this moment
@@ -229,7 +229,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
       }
 
       // Trip lenght test
-      if (moneyPrv.TripDistanceWent.SensOn(true)) {
+      if (tripPrv.TripDistanceWent.SensOn(true)) {
         TxtLib.ShowInfo(TxtLib.msgTripDistanceWent, TxtLib.capTripDistanceWent);
       }
 
@@ -241,7 +241,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
       // -------------------------------------------------------------------------
       // if runnning
       if ((Boolean)fcon.isRunning) {
-        moneyPrv.Update();
+        tripPrv.Update();
       }
 
 
@@ -321,8 +321,8 @@ public class FormTripComp : UniForm, ScanExecutorForm {
         wr.WriteEndElement();
       }
       wr.WriteStartElement("Providers");
-      SaveInfoProvider(moneyPrv, wr);
-      SaveInfoProvider(moneyEvents, wr);
+      SaveInfoProvider(tripPrv, wr);
+      SaveInfoProvider(tripEvents, wr);
       SaveInfoProvider(fcon, wr);
       SaveInfoProvider(errs, wr);
       SaveInfoProvider(prms, wr);
@@ -431,13 +431,13 @@ public class FormTripComp : UniForm, ScanExecutorForm {
 
   private void CELLS_LoadDefaultSettings() {
     CELLS__InfoCells.Clear();
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)moneyPrv, "TimeWent"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "TimeWent"));
     CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)fcon, "Speed"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)moneyPrv, "DistanceWent"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)moneyPrv, "FuelConsumed"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)moneyPrv, "FuelPerDist"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)moneyPrv, "AvgFuelPerDist"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)moneyPrv, "LostMoney"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "DistanceWent"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "FuelConsumed"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "FuelPerDist"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "AvgFuelPerDist"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "LostMoney"));
     CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)prms, "CoolantTemp"));
     CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)errs, "ErrorDetected"));
     CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)fcon, "ECUOnline"));
@@ -448,10 +448,10 @@ public class FormTripComp : UniForm, ScanExecutorForm {
 
   #region BINDINGS - related
   private InfoProvider BIND__FindInfoProviderByID(string id) {
-    if (id == moneyPrv.InfoProviderID)
-      return moneyPrv;
-    if (id == moneyEvents.InfoProviderID)
-      return moneyEvents;
+    if (id == tripPrv.InfoProviderID)
+      return tripPrv;
+    if (id == tripEvents.InfoProviderID)
+      return tripEvents;
     if (id == prms.InfoProviderID)
       return prms;
     if (id == errs.InfoProviderID)
@@ -468,8 +468,8 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     foreach (InfoItem ii in fcon.InfoProviderLiveItems) BIND__LiveInfoItems.Add(ii);
     foreach (InfoItem ii in prms.InfoProviderLiveItems) BIND__LiveInfoItems.Add(ii);
     foreach (InfoItem ii in errs.InfoProviderLiveItems) BIND__LiveInfoItems.Add(ii);
-    foreach (InfoItem ii in moneyPrv.InfoProviderLiveItems) BIND__LiveInfoItems.Add(ii);
-    foreach (InfoItem ii in moneyEvents.InfoProviderLiveItems) BIND__LiveInfoItems.Add(ii);
+    foreach (InfoItem ii in tripPrv.InfoProviderLiveItems) BIND__LiveInfoItems.Add(ii);
+    foreach (InfoItem ii in tripEvents.InfoProviderLiveItems) BIND__LiveInfoItems.Add(ii);
 
     BIND__ReCreate_InfoItemsSelectors(miAdd, BIND__newInfoItemId2InfoItem, new EventHandler(miAdd_DropDownItemClick));
     BIND__ReCreate_InfoItemsSelectors(miReplace, BIND__editInfoItemId2InfoItem, new EventHandler(miReplace_DropDownItemClick));
@@ -585,13 +585,13 @@ public class FormTripComp : UniForm, ScanExecutorForm {
 
   private int lastEventShown;
   void ClearEventsLog() {
-    moneyEvents.Clear();
+    tripEvents.Clear();
     panEventsLog.Controls.Clear();
     lastEventShown = 0;
   }
   void CELLS__UpdateLogPublishing() {
-    while (lastEventShown < moneyEvents.Count) {
-      TripEvent te = moneyEvents[lastEventShown];
+    while (lastEventShown < tripEvents.Count) {
+      TripEvent te = tripEvents[lastEventShown];
 
       ReportItem ri = new ReportItem();
       ReportTitle rt = new ReportTitle();
@@ -633,7 +633,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
   }
 
   private void ResetTrip() {
-    moneyPrv.ResetCurrentTrip();
+    tripPrv.ResetCurrentTrip();
     ClearEventsLog();
     // clean-up values
     foreach (InfoItem ii in BIND__InfoItemsLibray) ii.Undef();
@@ -641,7 +641,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
 
     panStartingUp.Hide();
 
-    TripsMan.SaveCurrentTrip(moneyPrv, moneyEvents, fcon);
+    TripsMan.SaveCurrentTrip(tripPrv, tripEvents, fcon);
   }
   // start-valid-stop
   private void ReadyToStartParametersFetching() {
@@ -660,7 +660,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
 
   private void FormTripComp_Closing(object sender, CancelEventArgs e) {
     tc.Stop(true);
-    TripsMan.SaveCurrentTrip(moneyPrv, moneyEvents, fcon);
+    TripsMan.SaveCurrentTrip(tripPrv, tripEvents, fcon);
     AppProperties.TripCompLogPanSize = panEventsLogContainer.Height;
     AppProperties.Save();
     CELLS_Save();
@@ -699,12 +699,12 @@ public class FormTripComp : UniForm, ScanExecutorForm {
           if (ii.MesureUnit != null && ii.MesureUnit != "") msg += " "+ii.MesureUnit;
         }
         TripEvent te = new TripEvent(EventType.Warning, msg);
-        moneyEvents.Add(te);
+        tripEvents.Add(te);
         if (AppProperties.TripCompAlarmOnParams != FormTripComp.AlarmOnParams.None)
         {
           if (((AppProperties.TripCompAlarmOnParams == FormTripComp.AlarmOnParams.DiagOnly) && ((ii.Provider == errs) || (ii.Provider == prms))) || (AppProperties.TripCompAlarmOnParams == FormTripComp.AlarmOnParams.AllVisible))
           {
-            if ((ii.Provider != moneyPrv) || ((ii.ID!="EndTime") && (ii.ID!="TimeLeft")))
+            if ((ii.Provider != tripPrv) || ((ii.ID!="EndTime") && (ii.ID!="TimeLeft")))
               Notifications.ShowWarning(msg+"\n\n"+te.dt.ToString("HH:mm:ss - dd MMMM yyyy"));
           }
         }
@@ -772,7 +772,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
   }
 
   private void miSetupPath_Click(object sender, EventArgs e) {
-    ShowDialogOnce(new FormTripProperties(moneyPrv));
+    ShowDialogOnce(new FormTripProperties(tripPrv));
   }
 
   private void bttnReset_Click(object sender, EventArgs e) {
@@ -782,7 +782,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
       // reset
       // save current trip to history file
       if (fcon.miStartStopSum.startDateTime != DateTime.MinValue && fcon.miStartStopSum.startDateTime.Ticks < fcon.miStartStopSum.endDateTime.Ticks) {
-        TripInfo ti = new TripInfo(moneyPrv, moneyEvents, fcon);
+        TripInfo ti = new TripInfo(tripPrv, tripEvents, fcon);
         TripsMan.SaveFinishedTrip(ti);
       }
       ResetTrip();
@@ -804,9 +804,9 @@ public class FormTripComp : UniForm, ScanExecutorForm {
   }
 
   private void miReport_Click(object sender, EventArgs e) {
-    TripInfo ti = new TripInfo(moneyPrv, moneyEvents, fcon);
+    TripInfo ti = new TripInfo(tripPrv, tripEvents, fcon);
     FormReport.Show(ti);
-    moneyPrv.CurrentTripComment = ti.UserComment;
+    tripPrv.CurrentTripComment = ti.UserComment;
   }
 
   private void miCalibrateFC_Click(object sender, EventArgs e) {
