@@ -810,12 +810,12 @@ public class FormTripComp : UniForm, ScanExecutorForm {
   }
 
   private void miCalibrateFC_Click(object sender, EventArgs e) {
-    double consigsium = fcon.miStartStopSum.totalFC;
-    if (consigsium == 0d) {
+    double fuelConsumed = fcon.miStartStopSum.totalFC;
+    if (fuelConsumed == 0d) {
       TxtLib.ShowError(TxtLib.msgCanNotColibrateWithNoFuelConsumed);
       return;
     }
-    if (consigsium < 5d) {
+    if (fuelConsumed < 5d) {
       if (DialogResult.OK != MessageBox.Show(TxtLib.msgNotReadyToCorrectlyCalibrateFuelCons, TxtLib.capWarning, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1)) return;
     }
     if (!fcon.IsStopedOrPaused()) {
@@ -825,7 +825,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     double oldFcPulsePercent = AppProperties.FuelConsCalibrationVal;
     // show form and wait
     DialogResult dr;
-    dr = ShowDialogOnce(new FormCalibrationFC(consigsium));
+    dr = ShowDialogOnce(new FormCalibrationFC(fuelConsumed));
 
     // if OK then confirm calibration
     if (dr == DialogResult.OK) {
