@@ -115,7 +115,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
         WindowState = FormWindowState.Maximized;
       }
       // EXPERIMENTAL - for test on desktop
-      if (!ShellStuff.IsPlatformCE() && !ShellStuff.IsPlatformClearCE() && ShellStuff.GetSystemMetrics(1) >= 600) {
+      if (!ShellStuff.IsPlatformCE() && !ShellStuff.IsPlatformClearCE() && ShellStuff.GetSystemMetrics(ShellStuff.SM_CYSCREEN) >= 600) {
 
         bricksPanButtons.Height = (bricksPanButtons.Height * 5) / 4;
       }
