@@ -176,8 +176,8 @@ public class FormTripComp : UniForm, ScanExecutorForm {
       if (ti!=null) {
         ti.Apply(tripPrv, tripEvents, fcon);
         {
-          bool b = tripPrv.CurrentTrip.Distance == 0 || fcon.miStartStopSum.startDateTime == DateTime.MinValue;
-          if (b) {
+          bool startNewTrip = tripPrv.CurrentTrip.Distance == 0 || fcon.miStartStopSum.startDateTime == DateTime.MinValue;
+          if (startNewTrip) {
             if (fcon.miStartStopSum.totalDistance > 0.1)
               TripsMan.SaveFinishedTrip(ti);
             ResetTrip();
