@@ -896,7 +896,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
   }
 
   private void miResetParams_Click(object sender, System.EventArgs e) {
-    if (!TxtLib.ShowQuestion("Восстановить исходный набор параметров и настройки контроля значений параметров?", "Сброс настроек")) return;
+    if (!TxtLib.ShowQuestion(TxtLib.msgTripCompResetCellsSettings, TxtLib.capTripCompResetCellsSettings)) return;
     // Clean-up all InfoItems setup no recreate them as defult
     foreach(InfoItem ii in BIND__InfoItemsLibray) {
       if (ii.AC != null) ii.AC.Reset();
