@@ -296,7 +296,7 @@ namespace QualaTia
 		}
 		private void menuItemDelete_Click(object sender, System.EventArgs e)
 		{
-			if(! TxtLib.ShowQuestion("Учалить данные выбранной поездки?","Удаление поездки"))
+			if(! TxtLib.ShowQuestion(TxtLib.msgConfirmDelTrip,TxtLib.capConfirmDelTrip))
 				return;
 
 			if(lvTrips.SelectedIndices.Count > 0)
@@ -309,7 +309,7 @@ namespace QualaTia
 				}
 				else
 				{
-					TxtLib.ShowError("Не удается удалить данные поездки.");
+					TxtLib.ShowError(TxtLib.msgCanNotDeleteTrip);
 				}
 			}
 		}
@@ -339,7 +339,7 @@ namespace QualaTia
 		}
 		private void menuItemClear_Click(object sender, System.EventArgs e)
 		{
-			if(! TxtLib.ShowQuestion("Учалить данные всех поездок?","Удаление поездок"))
+			if(! TxtLib.ShowQuestion(TxtLib.msgConfirmDelAllTrips,TxtLib.capConfirmDelAllTrips))
 				return;
 			for(int i = tripsList.Count - 1; i >= 0; i--)
 			{
@@ -350,7 +350,7 @@ namespace QualaTia
 				}
 				else
 				{
-					TxtLib.ShowError("Не удается удалить данные поездки.");
+					TxtLib.ShowError(TxtLib.msgCanNotDeleteTrip);
 					return;
 				}
 			}
