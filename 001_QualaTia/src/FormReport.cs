@@ -583,7 +583,7 @@ namespace QualaTia
 		private void menuItem_SaveClick(object sender, EventArgs e)
 		{
 			if(ShellStuff.IsPlatformSmartPhone()) {
-				TxtLib.ShowError("Данная функция не поддерживается в Smartphone-версии операционной системы Windows Mobile. Для программы QualaTia рекомендуется использовать устройства с полной версией Windows Mobile.");
+				TxtLib.ShowError(TxtLib.msgNotSupportedOnSmartphone);
 				return;
 			}
 			//Формирование имени файла
