@@ -604,18 +604,18 @@ namespace QualaTia
 			if(sfDial.ShowDialog() != DialogResult.OK) return;
 
 			//Построение файла
-			string str = "";
-			str += finalMonitoringInfo.GetRTFReport(TxtLib.word_SummaryReport)+"\\par ";
+			string rtfText = "";
+			rtfText += finalMonitoringInfo.GetRTFReport(TxtLib.word_SummaryReport)+"\\par ";
 			if(this.ti.Info.Count>1) {
 				for(int i=0; i<this.ti.Info.Count; i++) {
-					str += this.ti.Info[i].GetRTFReport(TxtLib.word_PartialReport+" №"+(i+1).ToString())+"\\par ";
+					rtfText += this.ti.Info[i].GetRTFReport(TxtLib.word_PartialReport+" №"+(i+1).ToString())+"\\par ";
 				}
 			}
 			
-			str += this.ti.Events.GetRTFReport()+"\\par ";
-			str += "\\cf8\\fs13 "+StrUtils.String2RTF("____________\n" + TxtLib.signFuelConsReport);
+			rtfText += this.ti.Events.GetRTFReport()+"\\par ";
+			rtfText += "\\cf8\\fs13 "+StrUtils.String2RTF("____________\n" + TxtLib.signFuelConsReport);
 		
-			Byte[] rtfInfo = new ASCIIEncoding().GetBytes(StrUtils.EncloseForRTFFile(str));
+			Byte[] rtfInfo = new ASCIIEncoding().GetBytes(StrUtils.EncloseForRTFFile(rtfText));
 			
 			// the dialog adds the filter's extension itself where it can (Mono, desktop Windows)
 			string newFileName = sfDial.FileName;
