@@ -20,7 +20,7 @@ namespace QualaTia
 {
 	public class FormTripProperties : UniForm
 	{
-		TheTrip ti;
+		TheTrip trip;
 		/// <summary>
 		/// Starts true, so a close that comes from neither button still validates and saves. Only
 		/// Cancel clears it.
@@ -37,16 +37,16 @@ namespace QualaTia
 			if (!ShellStuff.IsPlatformPocketPC())
 				this.Menu = null;
 
-			this.ti = tt;
+			this.trip = tt;
 			// Load all trip:
 			comboBox_Title.Items.Clear();
 			// The list is filled in reverse because MustHave moves a re-saved trip to the end of
 			// AllTrips. This way the trip used most recently is listed first.
-			for (int i = ti.AllTrips.Count - 1; i >= 0; i--)
-				comboBox_Title.Items.Add(ti.AllTrips[i].Title);
+			for (int i = trip.AllTrips.Count - 1; i >= 0; i--)
+				comboBox_Title.Items.Add(trip.AllTrips[i].Title);
 
-			comboBox_Title.Text = ti.CurrentTrip.Title;
-			textBox_Distance.Text = ti.CurrentTrip.Distance.ToString();
+			comboBox_Title.Text = trip.CurrentTrip.Title;
+			textBox_Distance.Text = trip.CurrentTrip.Distance.ToString();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -82,8 +82,8 @@ namespace QualaTia
 			{
 				// The title is whatever text is in the box, so typing a new title creates a new
 				// trip. The parse is the same one that just succeeded in DataValidating.
-				ti.CurrentTrip = new TripProps(comboBox_Title.Text, StrUtils.String2Double(textBox_Distance.Text), DateTime.Now);
-				ti.UpdateTripsCollection();
+				trip.CurrentTrip = new TripProps(comboBox_Title.Text, StrUtils.String2Double(textBox_Distance.Text), DateTime.Now);
+				trip.UpdateTripsCollection();
 				return;
 			}
 			// Cancelling the close keeps the dialog open after the error, so the driver can
@@ -99,7 +99,7 @@ namespace QualaTia
 			// Reads the title from the list item rather than from Text, because Text may not yet
 			// reflect the new selection.
 			string tripTitle = (string)comboBox_Title.Items[ind];
-			TripProps tp = ti.AllTrips.FindTrip(tripTitle);
+			TripProps tp = trip.AllTrips.FindTrip(tripTitle);
 			if (tp == null)
 				return;
 			textBox_Distance.Text = tp.Distance.ToString();
