@@ -405,12 +405,12 @@ public class FormTripComp : UniForm, ScanExecutorForm {
       XmlNode root = xd[PROPS_FILE_NAME];
       // recreate cells
       {
-        XmlElement i_cells_node = (XmlElement)root["InfoCells"];
+        XmlElement i_cells_node = root["InfoCells"];
         foreach (XmlNode nd in i_cells_node.ChildNodes) LoadInfoCell(nd);
       }
       // infoItems properties
       {
-        XmlElement p_node = (XmlElement)root["Providers"];
+        XmlElement p_node = root["Providers"];
         foreach (XmlNode nd in p_node.ChildNodes) LoadInfoItemsProps(nd);
       }
 
@@ -431,16 +431,16 @@ public class FormTripComp : UniForm, ScanExecutorForm {
 
   private void CELLS_LoadDefaultSettings() {
     CELLS__InfoCells.Clear();
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "TimeWent"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)fcon, "Speed"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "DistanceWent"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "FuelConsumed"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "FuelPerDist"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "AvgFuelPerDist"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)tripPrv, "LostMoney"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)prms, "CoolantTemp"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)errs, "ErrorDetected"));
-    CELLS__InfoCells.Add(new InfoCells.InfoCell((InfoProvider)fcon, "ECUOnline"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(tripPrv, "TimeWent"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(fcon, "Speed"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(tripPrv, "DistanceWent"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(tripPrv, "FuelConsumed"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(tripPrv, "FuelPerDist"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(tripPrv, "AvgFuelPerDist"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(tripPrv, "LostMoney"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(prms, "CoolantTemp"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(errs, "ErrorDetected"));
+    CELLS__InfoCells.Add(new InfoCells.InfoCell(fcon, "ECUOnline"));
   }
 
 
@@ -915,7 +915,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
   private void cmsCell_Popup(object sender, EventArgs e) {
     cellOn_cmsCell = BIND__CELLS_findInfoCellByBrick((InfoBrick)((ContextMenu)sender).SourceControl);
     miDisplayConfig.Enabled = cellOn_cmsCell != null && cellOn_cmsCell.Info.AC != null;
-    if (cellOn_cmsCell!=null) ((Control)cellOn_cmsCell.Brick).Focus();
+    if (cellOn_cmsCell!=null) cellOn_cmsCell.Brick.Focus();
   }
 
   private void miAdd_DropDownItemClick(object sender, System.EventArgs e) {
