@@ -73,7 +73,7 @@ namespace QualaTia
 			catch(Exception) {}
 
 			XmlNode nodeProps = rootNode["Props"];
-			Props = new TripProps((XmlNode)nodeProps["TripProps"]);
+			Props = new TripProps(nodeProps["TripProps"]);
 
 			Info = new Collection<MonitoringInfo>();
 			XmlNode nodeInfo = rootNode["Info"];
