@@ -258,25 +258,25 @@ public class FormTripComp : UniForm, ScanExecutorForm {
   // -------------------------- Cell Alarms -----------------------------------
   void SaveAlarmController(AlarmController ac, XmlTextWriter wr) {
 
-    Type tc = ac.GetType();
+    Type acType = ac.GetType();
 
-    wr.WriteStartElement(tc.Name);
-    if (tc == typeof(ManualAlarmController)) {
+    wr.WriteStartElement(acType.Name);
+    if (acType == typeof(ManualAlarmController)) {
       ManualAlarmController tmpAc = (ManualAlarmController)ac;
       wr.WriteAttributeString("AlarmEnabled", tmpAc.AlarmEnabled.ToString());
     } 
-    if (tc == typeof(BoolAlarmController)) {
+    if (acType == typeof(BoolAlarmController)) {
       BoolAlarmController tmpAc = (BoolAlarmController)ac;
       wr.WriteAttributeString("AlarmEnabled", tmpAc.AlarmEnabled.ToString());
-    } else if (tc == typeof(MinAlarmController)) {
+    } else if (acType == typeof(MinAlarmController)) {
       MinAlarmController tmpAc = (MinAlarmController)ac;
       wr.WriteAttributeString("AlarmIfLower", tmpAc.AlarmIfLower.ToString());
       wr.WriteAttributeString("ValidMin", tmpAc.ValidMin.ToString());
-    } else if (tc == typeof(MaxAlarmController)) {
+    } else if (acType == typeof(MaxAlarmController)) {
       MaxAlarmController tmpAc = (MaxAlarmController)ac;
       wr.WriteAttributeString("AlarmIfHigher", tmpAc.AlarmIfHigher.ToString());
       wr.WriteAttributeString("ValidMax", tmpAc.ValidMax.ToString());
-    } else if (tc == typeof(MinMaxAlarmController)) {
+    } else if (acType == typeof(MinMaxAlarmController)) {
       MinMaxAlarmController tmpAc = (MinMaxAlarmController)ac;
       wr.WriteAttributeString("AlarmIfHigher", tmpAc.AlarmIfHigher.ToString());
       wr.WriteAttributeString("AlarmIfLower", tmpAc.AlarmIfLower.ToString());
