@@ -492,12 +492,12 @@ public class FormTripComp : UniForm, ScanExecutorForm {
     }
   }
 
-  private MenuItem BIND__create_AddInfoItemsSelectors(string greename, Hashtable id2infoitem, EventHandler clickHandler) {
+  private MenuItem BIND__create_AddInfoItemsSelectors(string groupName, Hashtable id2infoitem, EventHandler clickHandler) {
     MenuItem miGroup = new MenuItem();
-    miGroup.Text = greename;
+    miGroup.Text = groupName;
     foreach (InfoItem ii in BIND__LiveInfoItems) {
       
-      if (ii.Group != greename) continue;
+      if (ii.Group != groupName) continue;
       MenuItem mi = new MenuItem();
       mi.Text = ii.Title + (ii.MesureUnit==""? "":", "+ii.MesureUnit);
       mi.Click += clickHandler.Invoke;
