@@ -25,10 +25,8 @@ namespace QualaTia
 		{
 			get
 			{				
-				int result;
 				lock (fPriorityLocker)
-					result = priority;
-				return result;
+					return priority;
 			}
 			set
 			{
