@@ -108,13 +108,12 @@ namespace QualaTia
 		
 		public bool IsPaused()
 		{
-			bool r;
 			lock (locker)
 			{
-				r = pauseOn;
+				return pauseOn;
 			}
-			return r;
 		}
+
 		public void PauseOn()
 		{
 			lock (locker)
