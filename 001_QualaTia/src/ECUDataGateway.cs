@@ -138,13 +138,12 @@ namespace QualaTia
 
 		public static bool IsParked()
 		{
-			bool result;
 			lock (parkLockObject)
 			{
-				result = parked;
+				return parked;
 			} //lock
-			return result;
 		} //IsParked()
+
 
 		public static void SetOutputKeyword(byte[] kword)
 		{
