@@ -136,7 +136,7 @@ namespace QualaTia
 		public static bool connectionRestoring = false;
 		static int restCStep = 0;
 		private static int connRestSleeper = 0;
-		static bool restoreConnAllowed = false;
+		static bool restoreConnForbidden = false;
 		static int RESTCONNSTEP_NOOP = -1;
 		static int RESTCONNSTEP_BEGIN = 0;
 		static int RESTCONNSTEP_CLOSESCANSESSION = 3;
@@ -465,13 +465,13 @@ namespace QualaTia
 				
 		public void AllowConnectionRestore(bool allow)
 		{
-			restoreConnAllowed = !allow;
+			restoreConnForbidden = !allow;
 		}
 				
 		private void TryRestoreConnection()
 		{
 			connRestSleeper += 1;
-			if (!restoreConnAllowed && connRestSleeper % 2 == 0)
+			if (!restoreConnForbidden && connRestSleeper % 2 == 0)
 				DoRestoreConnectionStep();
 		}
 
