@@ -196,8 +196,8 @@ namespace QualaTia
 		public bool ConnectionWithAdapterIsAlive()
 		{
 			ECUDataGateway.ReadDelayedBytes();
-			byte[] b = new byte[1] { 3 };
-			ECUDataGateway.Send(b);
+			ECUDataGateway.Send(new byte[1] { 3 });
+
 			return ECUDataGateway.Read() != null;
 		}
 
