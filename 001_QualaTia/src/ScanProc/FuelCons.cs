@@ -24,7 +24,7 @@ namespace QualaTia.ScanProc
         /// <summary>
         /// Pending requests to close / open the scan session on the next step
         /// </summary>
-        private bool ccpPending, ocTing;
+        private bool closeSessionRequested, openSessionRequested;
 
         public double lastPickFC;
         public double lastPickFuelConsumed;
@@ -101,10 +101,10 @@ namespace QualaTia.ScanProc
             bool closePending, openPending;
             lock (this.ScanDataLocker)
             {// taken and cleared at once: a request made meanwhile waits for the next step
-                closePending = this.ccpPending;
-                openPending = this.ocTing;
-                this.ccpPending = false;
-                this.ocTing = false;
+                closePending = this.closeSessionRequested;
+                openPending = this.openSessionRequested;
+                this.closeSessionRequested = false;
+                this.openSessionRequested = false;
             }
             if (closePending)
             {
@@ -375,7 +375,7 @@ namespace QualaTia.ScanProc
                 this.isRunning.Value = false;
                 this.isPaused.Value = false;
                 this.isStarting.Value = false;
-                this.ccpPending = true;
+                this.closeSessionRequested = true;
             }
         }
 
@@ -393,7 +393,7 @@ namespace QualaTia.ScanProc
             lock (this.ScanDataLocker)
             {
                 this.isPaused.Value = true;
-                this.ccpPending = true;
+                this.closeSessionRequested = true;
             }
         }
 
@@ -403,7 +403,7 @@ namespace QualaTia.ScanProc
             {
                 this.CreateNewMeasurement();
                 this.MyChain.AllowConnectionRestore(true);
-                this.ocTing = true;
+                this.openSessionRequested = true;
                 this.isAborted.Value = false;
                 this.isPaused.Value = false;
             }
