@@ -144,7 +144,6 @@ namespace QualaTia
 			} //lock
 		} //IsParked()
 
-
 		public static void SetOutputKeyword(byte[] kword)
 		{
 			lock (commLockObject)

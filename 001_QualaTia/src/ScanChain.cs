@@ -113,7 +113,6 @@ namespace QualaTia
 				return pauseOn;
 			}
 		}
-
 		public void PauseOn()
 		{
 			lock (locker)
@@ -197,7 +196,6 @@ namespace QualaTia
 		{
 			ECUDataGateway.ReadDelayedBytes();
 			ECUDataGateway.Send(new byte[1] { 3 });
-
 			return ECUDataGateway.Read() != null;
 		}
 
