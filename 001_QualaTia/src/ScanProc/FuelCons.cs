@@ -171,8 +171,7 @@ namespace QualaTia.ScanProc
 
             DateTime nowTime = DateTime.Now;
 
-            bool dataRead = false;
-            dataRead = ReadData();
+            bool dataRead = ReadData();
             if (!this.isStarting && (!this.isRunning || this.isPaused))
             {//if we were stop/pause'd during the long action above
                 return;
@@ -351,7 +350,7 @@ namespace QualaTia.ScanProc
             this.miStartStopSum.Clear();
             for (int i = 0; i < this.miHistory.Count; i++)
             {
-                this.miStartStopSum.AdsorbFrom((MonitoringInfo)this.miHistory[i]);
+                this.miStartStopSum.AdsorbFrom(this.miHistory[i]);
             }
         }
 
