@@ -86,7 +86,7 @@ namespace QualaTia.ScanProc
 
 		public Errors()
 		{
-			errorUndefinedError = new ErrorsTableItem(0,
+			errorUndefinedError = new ErrorsTableItem(ERRTYPE_UNDEFINED,
 				"Неизвестная ошибка",
 				"Не найдена расшифровка данного кода ошибки. За расшифровкой кода обратитесь к документации производителя автомобиля");
 	
