@@ -226,11 +226,11 @@ namespace QualaTia.ScanProc
 			}
 		}
 
-		void SetStateDetectErrorsOn(bool b)
+		void SetStateDetectErrorsOn(bool detected)
 		{
-			iiErrorsDetected.Set(b);
+			iiErrorsDetected.Set(detected);
 
-			if (b && iiErrorDetTime.Undefined)
+			if (detected && iiErrorDetTime.Undefined)
 			{
 				iiErrorDetTime.Set(DateTime.Now);
 			}
