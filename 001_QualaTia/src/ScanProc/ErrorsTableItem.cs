@@ -16,17 +16,17 @@ namespace QualaTia.ScanProc
 			this.comment = _comment;
 		}
 
-		private string GetDefaultComment(int b)
+		private string GetDefaultComment(int errType)
 		{
-			switch (b)
+			switch (errType)
 			{
-				case 1:
+				case Errors.ERRTYPE_SOFT:
 					return TxtLib.errComment_Soft;
-				case 2:
+				case Errors.ERRTYPE_SEMISOFT:
 					return TxtLib.errComment_SemiSoft;
-				case 3:
+				case Errors.ERRTYPE_MEDIUM:
 					return TxtLib.errComment_Medium;
-				case 4:
+				case Errors.ERRTYPE_HARD:
 					return TxtLib.errComment_Hard;
 				default:
 					return "";
