@@ -150,8 +150,8 @@ namespace QualaTia.ScanProc
 			// RTF control words turn underline, bold and colour index 10 on around the title, then
 			// switch them off again. Text pieces are escaped through String2RTF, while the control
 			// words are added raw.
-			string link = "\\ul\\b\\cf10" + StrUtils.String2RTF(title) + "\\cf0\\b0\\ul0\\par ";
-			link += StrUtils.String2RTF(TxtLib.word_From__time + " " + 
+			string report = "\\ul\\b\\cf10" + StrUtils.String2RTF(title) + "\\cf0\\b0\\ul0\\par ";
+			report += StrUtils.String2RTF(TxtLib.word_From__time + " " + 
 				this.startDateTime.ToString("dd MMMM, HH:mm:ss") + "\n" +
 				TxtLib.word_ToIncluding + " " + 
 				this.endDateTime.ToString("dd MMMM, HH:mm:ss") + "\n" +
@@ -161,7 +161,7 @@ namespace QualaTia.ScanProc
 				this.GetDistanceStr() + " " + TxtLib.mUnit_Kilometers) + 
 				"\\par \\par ";
 
-			link += "\\b" + StrUtils.String2RTF(TxtLib.reportGroup_FuelConsumption + "\n") + "\\b0" +
+			report += "\\b" + StrUtils.String2RTF(TxtLib.reportGroup_FuelConsumption + "\n") + "\\b0" +
 				StrUtils.String2RTF(TxtLib.word_AverageFuelCons + ": " + 
 				this.GetAverageFuelConsStr() + " " + TxtLib.mUnit_LitresPer100Kilometers + "\n" +
 				TxtLib.word_Total + ": " + this.GetFuelConsumedStr() + " " + TxtLib.mUnit_Litres + "\n" + 
@@ -170,13 +170,13 @@ namespace QualaTia.ScanProc
 				TxtLib.reportItem_TotalMoney + ": " + this.totalMoney.ToString("F2") + " " + TxtLib.mUnit_Money)
 				+ "\\par \\par ";
 			
-			link += "\\b" + StrUtils.String2RTF(TxtLib.reportGroup_Speed + "\n") + "\\b0" +
+			report += "\\b" + StrUtils.String2RTF(TxtLib.reportGroup_Speed + "\n") + "\\b0" +
 				StrUtils.String2RTF(TxtLib.word_AverageSpeed + ": " + 
 				this.GetAverageSpeedStr() + " " + TxtLib.mUnit_KilometersPerHour + "\n" +
 				TxtLib.word_Maximal__she + ": " + this.maxSpeed.ToString("F0") + " " + TxtLib.mUnit_KilometersPerHour) + 
 				"\\par \\par ";
 
-			link += "\\b" + StrUtils.String2RTF(TxtLib.reportGroup_Loses + "\n") + "\\b0" +
+			report += "\\b" + StrUtils.String2RTF(TxtLib.reportGroup_Loses + "\n") + "\\b0" +
 				StrUtils.String2RTF(TxtLib.reportItem_LostTime + ": " + 
 				StrUtils.Seconds2TimeSpanStr((long)Math.Round(this.lostSeconds)) + "\n" +
 				TxtLib.reportItem_LostFuel + ": " + 
@@ -184,10 +184,10 @@ namespace QualaTia.ScanProc
 				TxtLib.reportItem_LostMoney + ": " + this.lostMoney.ToString("F2") + " " + TxtLib.mUnit_Money) + 
 				"\\par \\par ";
 
-			link += StrUtils.String2RTF(TxtLib.reportItem_NoECUConnectionTime + ": " + StrUtils.Seconds2TimeSpanStr((long)this.totalTimeBadConnection)) +
+			report += StrUtils.String2RTF(TxtLib.reportItem_NoECUConnectionTime + ": " + StrUtils.Seconds2TimeSpanStr((long)this.totalTimeBadConnection)) +
 				"\\par ";
 
-			return link;
+			return report;
 		}
 
 
