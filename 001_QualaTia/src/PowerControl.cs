@@ -158,8 +158,8 @@ namespace QualaTia
 				}
 				if (dwWait == 0)
 				{
-					int i = ReadMsgQueue(hMsgQueue, ref ReadBuffer, (uint)Marshal.SizeOf(ReadBuffer), out BytesRead, 100, out lpdwFlags);
-					if (i == 0)
+					int readResult = ReadMsgQueue(hMsgQueue, ref ReadBuffer, (uint)Marshal.SizeOf(ReadBuffer), out BytesRead, 100, out lpdwFlags);
+					if (readResult == 0)
 					{
 						Trace.TRACE("Power stuff read failed");
 					}
@@ -179,11 +179,11 @@ namespace QualaTia
 						}
 
 						string PwrStateString = "";
-						for (int i2 = 0; i2 < ReadBuffer.Length; i2++)
+						for (int i = 0; i < ReadBuffer.Length; i++)
 						{
-							if (ReadBuffer.PowerState[i2] == '\0')
+							if (ReadBuffer.PowerState[i] == '\0')
 								break;
-							PwrStateString += ReadBuffer.PowerState[i2];
+							PwrStateString += ReadBuffer.PowerState[i];
 						}
 						Trace.TRACE("Power message processing finished at " + DateTime.Now.ToString("G"));
 						Trace.TRACE("pbd.Message: " + ReadBuffer.Message.ToString("X8"));
