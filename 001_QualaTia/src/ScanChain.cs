@@ -108,12 +108,10 @@ namespace QualaTia
 		
 		public bool IsPaused()
 		{
-			bool r;
 			lock (locker)
 			{
-				r = pauseOn;
+				return pauseOn;
 			}
-			return r;
 		}
 		public void PauseOn()
 		{
@@ -137,7 +135,7 @@ namespace QualaTia
 		public static bool connectionRestoring = false;
 		static int restCStep = 0;
 		private static int connRestSleeper = 0;
-		static bool restoreConnAllowed = false;
+		static bool restoreConnForbidden = false;
 		static int RESTCONNSTEP_NOOP = -1;
 		static int RESTCONNSTEP_BEGIN = 0;
 		static int RESTCONNSTEP_CLOSESCANSESSION = 3;
@@ -197,8 +195,7 @@ namespace QualaTia
 		public bool ConnectionWithAdapterIsAlive()
 		{
 			ECUDataGateway.ReadDelayedBytes();
-			byte[] b = new byte[1] { 3 };
-			ECUDataGateway.Send(b);
+			ECUDataGateway.Send(new byte[1] { 3 });
 			return ECUDataGateway.Read() != null;
 		}
 
@@ -466,13 +463,13 @@ namespace QualaTia
 				
 		public void AllowConnectionRestore(bool allow)
 		{
-			restoreConnAllowed = !allow;
+			restoreConnForbidden = !allow;
 		}
 				
 		private void TryRestoreConnection()
 		{
 			connRestSleeper += 1;
-			if (!restoreConnAllowed && connRestSleeper % 2 == 0)
+			if (!restoreConnForbidden && connRestSleeper % 2 == 0)
 				DoRestoreConnectionStep();
 		}
 

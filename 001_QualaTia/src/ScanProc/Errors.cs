@@ -86,7 +86,7 @@ namespace QualaTia.ScanProc
 
 		public Errors()
 		{
-			errorUndefinedError = new ErrorsTableItem(0,
+			errorUndefinedError = new ErrorsTableItem(ERRTYPE_UNDEFINED,
 				"Неизвестная ошибка",
 				"Не найдена расшифровка данного кода ошибки. За расшифровкой кода обратитесь к документации производителя автомобиля");
 	
@@ -226,11 +226,11 @@ namespace QualaTia.ScanProc
 			}
 		}
 
-		void SetStateDetectErrorsOn(bool b)
+		void SetStateDetectErrorsOn(bool detected)
 		{
-			iiErrorsDetected.Set(b);
+			iiErrorsDetected.Set(detected);
 
-			if (b && iiErrorDetTime.Undefined)
+			if (detected && iiErrorDetTime.Undefined)
 			{
 				iiErrorDetTime.Set(DateTime.Now);
 			}
