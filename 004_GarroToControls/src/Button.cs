@@ -12,18 +12,6 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace RustemSoft.Skater
-{
-  /// <summary>
-  /// Object Obfuscation Implemeted using an Attribute
-  /// </summary>
-  [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class)]
-  public class Skater_NET_Obfuscator : System.Attribute
-  {
-    public string filename;
-  }
-}
-
 namespace GarroTo.Controls
 {
     /// <summary>
