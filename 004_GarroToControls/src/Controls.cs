@@ -525,40 +525,40 @@ namespace GarroTo.Controls
                 rm = new ResourceManager("GarroTo.Controls.IconsLib", Assembly.GetExecutingAssembly());
             // The resource key is a type prefix plus a size suffix; for example, Warning at Medium
             // gives iconWarning32x32.
-            string sz = null;
+            string resName = null;
 
             switch (iTp)
             {
                 case IconType.Info:
-                    sz = "iconInfo";
+                    resName = "iconInfo";
                     break;
                 case IconType.Warning:
-                    sz = "iconWarning";
+                    resName = "iconWarning";
                     break;
                 case IconType.Error:
-                    sz = "iconError";
+                    resName = "iconError";
                     break;
                 case IconType.Report:
-                    sz = "iconReport";
+                    resName = "iconReport";
                     break;
                 case IconType.Notify:
-                    sz = "iconNotify";
+                    resName = "iconNotify";
                     break;
                 case IconType.Cog:
-                    sz = "iconCog";
+                    resName = "iconCog";
                     break;
             }
             switch (iSz)
             {
                 case IconSize.Small:
-                    sz += "16x16";
+                    resName += "16x16";
                     break;
                 case IconSize.Medium:
-                    sz += "32x32";
+                    resName += "32x32";
                     break;
             }
 
-            return (Bitmap)rm.GetObject(sz);
+            return (Bitmap)rm.GetObject(resName);
         }
 
         /// <summary>
