@@ -287,57 +287,48 @@ namespace GarroTo.Controls {
 
             // -------------------------------------------------
             
-            Brush b1;
-            SizeF tw1;
-            SizeF tw2;
-            Brush b2;
-            SizeF tw3;
-            Brush b3;
-            SizeF tw4;
-            SizeF tw6;
-            Brush b4;
-            SizeF tw5;
+            Brush brTitle;
+            SizeF szTitle;
+            SizeF szUnit;
+            Brush brValue;
+            SizeF szValue;
             
             BrickValAlignment alg = ((BricksPan)(this.Parent)).BricksValuesAlignment;
             switch (alg) {
                 case BrickValAlignment.Left:
-                    b1 = new SolidBrush(clr1);
-                    tw1 = g.MeasureString(Title, ((BricksPan)(this.Parent)).propFntTitle);
-                    g.DrawString(Title, ((BricksPan)(this.Parent)).propFntTitle, b1, (w1 - tw1.Width) - 2, (h1 - tw1.Height) - 1);
-                    tw2 = g.MeasureString(MesureUnit, ((BricksPan)(this.Parent)).propFntMesureUnit);
-                    g.DrawString(MesureUnit, ((BricksPan)(this.Parent)).propFntMesureUnit, b1, (w1 - tw2.Width) - 2, (h1 - tw2.Height) - tw1.Height);
-                    b2 = new SolidBrush(clr2);
-                    tw3 = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
-                    g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, b2, 4f, ((h1 - tw1.Height) - tw3.Height) / 7 + 1);
-                    b1.Dispose();
-                    b2.Dispose();
+                    brTitle = new SolidBrush(clr1);
+                    szTitle = g.MeasureString(Title, ((BricksPan)(this.Parent)).propFntTitle);
+                    g.DrawString(Title, ((BricksPan)(this.Parent)).propFntTitle, brTitle, (w1 - szTitle.Width) - 2, (h1 - szTitle.Height) - 1);
+                    szUnit = g.MeasureString(MesureUnit, ((BricksPan)(this.Parent)).propFntMesureUnit);
+                    g.DrawString(MesureUnit, ((BricksPan)(this.Parent)).propFntMesureUnit, brTitle, (w1 - szUnit.Width) - 2, (h1 - szUnit.Height) - szTitle.Height);
+                    brValue = new SolidBrush(clr2);
+                    szValue = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
+                    g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, brValue, 4f, ((h1 - szTitle.Height) - szValue.Height) / 7 + 1);
+                    brTitle.Dispose();
+                    brValue.Dispose();
                     break;
                 case BrickValAlignment.Right:
-                    b3 = new SolidBrush(clr1);
-                    tw4 = g.MeasureString(Title, ((BricksPan)(this.Parent)).propFntTitle);
-                    g.DrawString(Title, ((BricksPan)(this.Parent)).propFntTitle, b3, 2f, (h1 - tw4.Height) - 1);
-                    tw6 = g.MeasureString(MesureUnit, ((BricksPan)(this.Parent)).propFntMesureUnit);
-                    g.DrawString(MesureUnit, ((BricksPan)(this.Parent)).propFntMesureUnit, b3, 2f, (h1 - tw6.Height) - tw4.Height);
-                    b4 = new SolidBrush(clr2);
-                    tw5 = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
-                    g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, b4, (w1 - tw5.Width) - 4, ((h1 - tw4.Height) - tw5.Height) / 7 + 1);
-                    b3.Dispose();
-                    b4.Dispose();
+                    brTitle = new SolidBrush(clr1);
+                    szTitle = g.MeasureString(Title, ((BricksPan)(this.Parent)).propFntTitle);
+                    g.DrawString(Title, ((BricksPan)(this.Parent)).propFntTitle, brTitle, 2f, (h1 - szTitle.Height) - 1);
+                    szUnit = g.MeasureString(MesureUnit, ((BricksPan)(this.Parent)).propFntMesureUnit);
+                    g.DrawString(MesureUnit, ((BricksPan)(this.Parent)).propFntMesureUnit, brTitle, 2f, (h1 - szUnit.Height) - szTitle.Height);
+                    brValue = new SolidBrush(clr2);
+                    szValue = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
+                    g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, brValue, (w1 - szValue.Width) - 4, ((h1 - szTitle.Height) - szValue.Height) / 7 + 1);
+                    brTitle.Dispose();
+                    brValue.Dispose();
                     break;
                 case BrickValAlignment.Center:
                     string sMeas = Title + (MesureUnit != "" ? ", " + MesureUnit : "");
-                    Brush b;
-                    SizeF tw;
-                    SizeF tw23;
-                    Brush b23;
-                    b = new SolidBrush(clr1);
-                    tw = g.MeasureString(sMeas, ((BricksPan)(this.Parent)).propFntTitle);
-                    g.DrawString(sMeas, ((BricksPan)(this.Parent)).propFntTitle, b, (w1 - tw.Width) / 2 + 1, (h1 - tw.Height) - 1);
-                    b23 = new SolidBrush(clr2);
-                    tw23 = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
-                    g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, b23, (w1 - tw23.Width) / 2 + 1, ((h1 - tw.Height) - tw23.Height) / 2 + 1);
-                    b.Dispose();
-                    b23.Dispose();
+                    brTitle = new SolidBrush(clr1);
+                    szTitle = g.MeasureString(sMeas, ((BricksPan)(this.Parent)).propFntTitle);
+                    g.DrawString(sMeas, ((BricksPan)(this.Parent)).propFntTitle, brTitle, (w1 - szTitle.Width) / 2 + 1, (h1 - szTitle.Height) - 1);
+                    brValue = new SolidBrush(clr2);
+                    szValue = g.MeasureString(Value, ((BricksPan)(this.Parent)).propFntValue);
+                    g.DrawString(Value, ((BricksPan)(this.Parent)).propFntValue, brValue, (w1 - szValue.Width) / 2 + 1, ((h1 - szTitle.Height) - szValue.Height) / 2 + 1);
+                    brTitle.Dispose();
+                    brValue.Dispose();
                     break;
             }
 
