@@ -10,7 +10,7 @@ namespace GarroTo.Controls
 	{
 		private string strButtonText="";
 		private Bitmap ImgButton=null;
-		private Bitmap ImgButton2=null;
+		private Bitmap ImgButtonBig=null;
 		private System.ComponentModel.IContainer components;
 		private static Bitmap ImgBack=null;
 		private static Bitmap BMPempty=new Bitmap(1,1);
@@ -41,16 +41,16 @@ namespace GarroTo.Controls
 		{
 			get
 			{
-				if(ImgButton2==null)
+				if(ImgButtonBig==null)
 					return BMPempty;
-				return ImgButton2;
+				return ImgButtonBig;
 			}
 			set
 			{
 				if(value==null||value.Width>1||value.Height>1)
-					ImgButton2=value;
+					ImgButtonBig=value;
 				else
-					ImgButton2=null;
+					ImgButtonBig=null;
 				Invalidate();
 			}
 		}
@@ -158,9 +158,9 @@ namespace GarroTo.Controls
 			SizeF ssz=e.Graphics.MeasureString(ButtonTxt,Font);
 			Bitmap bmp=ImgButton;
 			int y=0;
-			if(ImgButton2!=null)
-				if(bmp==null||ImgButton2.Height+(4+ssz.Height)<=Height)
-					bmp=ImgButton2;
+			if(ImgButtonBig!=null)
+				if(bmp==null||ImgButtonBig.Height+(4+ssz.Height)<=Height)
+					bmp=ImgButtonBig;
 			if(bmp!=null)
 			{
 				y=bmp.Height;
@@ -197,8 +197,8 @@ namespace GarroTo.Controls
 					components.Dispose();
 				if(ImgButton!=null)
 					ImgButton.Dispose();
-				if(ImgButton2!=null)
-					ImgButton2.Dispose();
+				if(ImgButtonBig!=null)
+					ImgButtonBig.Dispose();
 			}
 			base.Dispose(disposing);
 		}
