@@ -161,17 +161,17 @@ namespace QualaTia
 
 		private void InitFormInfo()
 		{
-			labelProgramInfo.Text = String.Format("Версия {0}\n{1}",
+			labelProgramInfo.Text = String.Format(TxtLib.txtAbout_ProgramInfo,
 				VersionInfo.strVersion,
 				VersionInfo.strCompatibleEngines
 				);
 
-			labelAdapterInfo.Text = String.Format("Тип: {0}\nПрошивка: {1}",
+			labelAdapterInfo.Text = String.Format(TxtLib.txtAbout_AdapterInfo,
 				ScanChain.adapterTypeStr,
 				ScanChain.adapterSoftwareStr
 				);
 		
-			labelCompatibleAdapters.Text = String.Format("Для работы программы необходим адаптер BT-ECU: тип {0}.{1}, прошивка {2}.",
+			labelCompatibleAdapters.Text = String.Format(TxtLib.txtAbout_CompatibleAdapters,
 				VersionInfo.adaptersCompatible[0].hardwareType.ToString("D2"),
 				VersionInfo.adaptersCompatible[0].protocolType.ToString("D2"),
 				VersionInfo.adaptersCompatible[0].firmwareMinVers.ToString("D2")

@@ -570,11 +570,10 @@ namespace QualaTia
 			switch( scanProcParams.resetECUReslt )
 			{
 				case Params.ResetECUResult.Failed:
-					TxtLib.ShowWarning( "Нет ответа от ЭБУ, либо некорректный ответ. "
-						+ "Возможно сброс адаптаций не был выполнен со стороны ЭБУ." );
+					TxtLib.ShowWarning( TxtLib.msgResetECUFailed );
 					break;
 				case Params.ResetECUResult.Successed:
-					TxtLib.ShowInfo( "Сброс адаптаций выполнен" );
+					TxtLib.ShowInfo( TxtLib.msgResetECUSuccessed );
 					break;
 				case Params.ResetECUResult.NotReady:
 					TxtLib.ShowWarning( TxtLib.msgNotReadyToResetECU );

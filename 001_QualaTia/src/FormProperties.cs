@@ -145,19 +145,19 @@ namespace QualaTia
                             break;
 
                         case VersionInfo.ECUProtocols.OBD_ISO9141:
-                            comboBox_Protocols.Items.Add("ISO 9141");
+                            comboBox_Protocols.Items.Add(TxtLib.protocolOBD_ISO9141);
                             break;
 
                         case VersionInfo.ECUProtocols.OBD_ISO14230:
-                            comboBox_Protocols.Items.Add("ISO 14230");
+                            comboBox_Protocols.Items.Add(TxtLib.protocolOBD_ISO14230);
                             break;
 
                         case VersionInfo.ECUProtocols.OBD_ISO9141_ISO14230:
-                            comboBox_Protocols.Items.Add("ISO 9141/14230");
+                            comboBox_Protocols.Items.Add(TxtLib.protocolOBD_ISO9141_ISO14230);
                             break;
 
                         case VersionInfo.ECUProtocols.OBD_ISO14230_ISO9141:
-                            comboBox_Protocols.Items.Add("ISO 14230/9141");
+                            comboBox_Protocols.Items.Add(TxtLib.protocolOBD_ISO14230_ISO9141);
                             break;
 
                         default:

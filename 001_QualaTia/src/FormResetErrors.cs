@@ -167,11 +167,11 @@ public void UpdateVisualization()
       return;
 
    case Errors.ErrorsClearResult.Failed:
-      TxtLib.ShowWarning("Нет ответа от ЭБУ, либо некорректный ответ. Возможно сброс ошибок не был выполнен со стороны ЭБУ.");
+      TxtLib.ShowWarning(TxtLib.msgResetErrorsFailed);
       break;
 
    case Errors.ErrorsClearResult.NotReady:
-      TxtLib.ShowWarning("Выполнены не все условия для сброса ошибок. Сброс ошибок можно выполнять только при включенном зажигании и неработающем двигателе.");
+      TxtLib.ShowWarning(TxtLib.msgNotReadyToResetErrors);
       break;
    }
 

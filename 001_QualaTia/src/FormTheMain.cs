@@ -617,7 +617,7 @@ namespace QualaTia
       if (ShellStuff.IsPlatformSmartPhone())
       {
         TxtLib.ShowError(
-          "Данная функция не поддерживается в Smartphone-версии операционной системы Windows Mobile. Для программы QualaTia рекомендуется использовать устройства с полной версией Windows Mobile.");
+          TxtLib.msgNotSupportedOnSmartphone);
        return;
       }
 
