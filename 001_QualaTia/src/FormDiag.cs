@@ -962,7 +962,7 @@ namespace QualaTia
 
 		private void menuItem_Help_Click(object sender, System.EventArgs e)
 		{
-			Help.Show( "Diagnostic" );
+			Help.Show( Help.topicDiagnostic );
 		}
 
 		private void menuItem_SaveReport_Click(object sender, EventArgs e)

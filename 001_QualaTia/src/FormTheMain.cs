@@ -641,7 +641,7 @@ namespace QualaTia
 
     private void miHelp_Click(object sender, System.EventArgs e)
     {
-      Help.Show("Main_Contents");
+      Help.Show(Help.topicMain_Contents);
     }
 
     private void miAbout_Click(object sender, System.EventArgs e)
