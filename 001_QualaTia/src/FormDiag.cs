@@ -463,7 +463,7 @@ namespace QualaTia
 			CtrlsUtils.AlignControl( panelInformer_Errors );
 			CtrlsUtils.AlignControl( panelInformer_Params, Width, Height );
 			CtrlsUtils.AlignControl( panelInformer_ResetECU );
-			if( AppProperties.DiagModeFontSize == 1 )
+			if( AppProperties.DiagModeFontSize == AppProperties.FONTSIZE_LARGE )
 				Handle_MenuItemLargeFont();  
 			if( ShellStuff.IsPlatformClearCE() )
 				WindowState = FormWindowState.Maximized;
@@ -1179,7 +1179,7 @@ namespace QualaTia
 		private void menuItem_LargeFont_Click(object sender, System.EventArgs e)
 		{
 			Handle_MenuItemLargeFont();  
-			AppProperties.DiagModeFontSize = menuItem_LargeFont.Checked ? 1 : 0;
+			AppProperties.DiagModeFontSize = menuItem_LargeFont.Checked ? AppProperties.FONTSIZE_LARGE : AppProperties.FONTSIZE_NORMAL;
 			AppProperties.Save();
 		}
 

@@ -66,7 +66,7 @@ namespace QualaTia
             }
 
 
-            if (AppProperties.COMPortNo != -1 &&
+            if (AppProperties.COMPortNo != AppProperties.COMPORTNO_UNDEFINED &&
                 AppProperties.COMPortNo < comboBox_PortIndex.Items.Count)
                 comboBox_PortIndex.SelectedIndex = AppProperties.COMPortNo;
             
@@ -75,7 +75,7 @@ namespace QualaTia
             {
                 comboBox_COMPerformance.SelectedIndex = AppProperties.COMPerformanceLevel;
             }
-            else comboBox_COMPerformance.SelectedIndex = 2; // default
+            else comboBox_COMPerformance.SelectedIndex = AppProperties.COMPERFORMANCE_MIDDLE; // default
 
             String strSN = AppProperties.AdapterSerialNo;
             string[] subparts = strSN.Split(new Char[] { '-' });
@@ -337,7 +337,7 @@ namespace QualaTia
             {
                 AppProperties.AutoStartTask = combo_Autorun.SelectedIndex;
             }
-            else AppProperties.AutoStartTask = 0; // default
+            else AppProperties.AutoStartTask = AppProperties.AUTOSTART_NOTHING; // default
         }
         private void StoreMotorbikeData()
         {

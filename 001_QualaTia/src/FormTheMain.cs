@@ -364,7 +364,7 @@ namespace QualaTia
       // Show properties if connection properties incomplete -
       // USB or CAN adapter not selected
       if (AppProperties.AdapterSerialNo.Length == 0 ||
-          AppProperties.COMPortNo == -1)
+          AppProperties.COMPortNo == AppProperties.COMPORTNO_UNDEFINED)
       {
         UniForm.ShowDialogOnce(new FormProperties(this));
         this.Focus();
@@ -372,7 +372,7 @@ namespace QualaTia
 
       // Start if min required connection properties available
       if (AppProperties.AdapterSerialNo.Length > 0 &&
-          AppProperties.COMPortNo != -1)
+          AppProperties.COMPortNo != AppProperties.COMPORTNO_UNDEFINED)
       {
         taskMan.Run(TaskMan.TASKID_CONNECT);
       }
@@ -438,7 +438,7 @@ namespace QualaTia
       menuItmWarmUp.Enabled = AdapterConnected;
       menuItmQualaTia.Enabled = AdapterConnected;
       bool b = AppProperties.AdapterSerialNo.Length > 0 &&
-               AppProperties.COMPortNo != -1 &&
+               AppProperties.COMPortNo != AppProperties.COMPORTNO_UNDEFINED &&
                !AdapterConnected;
       menuItem_Connect.Enabled = b;
       menuItem_Disconnect.Enabled = AdapterConnected;
