@@ -298,9 +298,9 @@ namespace QualaTia
 			else if( currentTempVal < normalTempVal )
 				currentBGColor = GraphUtils.GetMixedColor(color_0, color_35, minimalTempVal, normalTempVal, currentTempVal);
 			else if( currentTempVal < requiredTempVal )
-				currentBGColor = GraphUtils.GetMixedColor(color_35, color_65, 0, 35, currentTempVal);
+				currentBGColor = GraphUtils.GetMixedColor(color_35, color_65, normalTempVal, requiredTempVal, currentTempVal);
 			else if( currentTempVal < hotTempVal )
-				currentBGColor = GraphUtils.GetMixedColor(color_65, color_95, 35, 95, currentTempVal);
+				currentBGColor = GraphUtils.GetMixedColor(color_65, color_95, requiredTempVal, hotTempVal, currentTempVal);
 			else
 				currentBGColor = color_95;
 
