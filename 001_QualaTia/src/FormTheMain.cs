@@ -432,7 +432,7 @@ namespace QualaTia
     /// <summary>
     /// Enable menu items from ECU connection state
     /// </summary>
-    private void SetControlsState2()
+    private void SetMenuItemsState()
     {
       menuTripComp.Enabled = AdapterConnected;
       menuItmWarmUp.Enabled = AdapterConnected;
@@ -587,7 +587,7 @@ namespace QualaTia
     #region On main menu/buttons handlers
     private void OnMenuPopuping(object sender, System.EventArgs e)
     {
-      SetControlsState2();
+      SetMenuItemsState();
     }
 
     private void miExit_Click(object sender, System.EventArgs e)
