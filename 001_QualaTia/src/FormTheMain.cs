@@ -437,10 +437,9 @@ namespace QualaTia
       menuTripComp.Enabled = AdapterConnected;
       menuItmWarmUp.Enabled = AdapterConnected;
       menuItmQualaTia.Enabled = AdapterConnected;
-      bool b = AppProperties.AdapterSerialNo.Length > 0 &&
+      menuItem_Connect.Enabled = AppProperties.AdapterSerialNo.Length > 0 &&
                AppProperties.COMPortNo != AppProperties.COMPORTNO_UNDEFINED &&
                !AdapterConnected;
-      menuItem_Connect.Enabled = b;
       menuItem_Disconnect.Enabled = AdapterConnected;
     }
 
