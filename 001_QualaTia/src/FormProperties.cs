@@ -15,7 +15,7 @@ namespace QualaTia
         {
             InitializeComponent();
 
-            CtrlsUtils.AdjustFormScale((Form)this, 96f);
+            CtrlsUtils.AdjustFormScale(this, 96f);
 
             mainFormRef = theForm;
             // On desktop PC, temporary view form without Menu (task bar is enough)
