@@ -282,7 +282,6 @@ namespace QualaTia
             String strOldSN = AppProperties.AdapterSerialNo;
             String strOldPrefix = AppProperties.COMPortPrefix;
             int iOldComNo = AppProperties.COMPortNo;
-            var iOldProto = AppProperties.ECUProtocol;
 
             string tempSN = textBox_SN1.Text + "-" + textBox_SN2.Text +
                 "-" + textBox_SN3.Text + "-" + textBox_SN4.Text;
