@@ -299,7 +299,7 @@ namespace QualaTia
             bool isPortChanged = (strOldPrefix != (string) comboBox_PortPrefix.SelectedItem ||
                     iOldComNo != comboBox_PortIndex.SelectedIndex);
 
-            bool isReconnectNeeded = (isPortChanged ? true : isSNchanged);
+            bool isReconnectNeeded = (isPortChanged || isSNchanged);
             
             if (FormTheMain.isAppStarted)
             {
