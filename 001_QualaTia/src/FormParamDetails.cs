@@ -93,10 +93,10 @@ namespace QualaTia
       // reportItemParamTitle
       // 
       this.reportItemParamTitle.BackColor = System.Drawing.Color.White;
-      this.reportItemParamTitle.BackLightColorLeft = System.Drawing.Color.FromArgb(((int)(225)), ((int)(220)), ((int)(180)));
-      this.reportItemParamTitle.BackLightColorRight = System.Drawing.Color.FromArgb(((int)(230)), ((int)(240)), ((int)(240)));
+      this.reportItemParamTitle.BackLightColorLeft = System.Drawing.Color.FromArgb(225, 220, 180);
+      this.reportItemParamTitle.BackLightColorRight = System.Drawing.Color.FromArgb(230, 240, 240);
       resources.ApplyResources(this.reportItemParamTitle, "reportItemParamTitle");
-      this.reportItemParamTitle.ForeColor = System.Drawing.Color.FromArgb(((int)(64)), ((int)(80)), ((int)(80)));
+      this.reportItemParamTitle.ForeColor = System.Drawing.Color.FromArgb(64, 80, 80);
       this.reportItemParamTitle.IconType = GarroTo.Controls.Icons.IconType.Cog;
       this.reportItemParamTitle.Name = "reportItemParamTitle";
       this.reportItemParamTitle.PaddingUnscaled = 2;
@@ -198,7 +198,7 @@ namespace QualaTia
       // 
       this.diagramParam.BackColor = System.Drawing.Color.Black;
       this.diagramParam.ClrCurrentVal = System.Drawing.Color.DimGray;
-      this.diagramParam.ClrGrid = System.Drawing.Color.FromArgb(((int)(64)), ((int)(64)), ((int)(128)));
+      this.diagramParam.ClrGrid = System.Drawing.Color.FromArgb(64, 64, 128);
       this.diagramParam.ClrPicks = System.Drawing.Color.Yellow;
       this.diagramParam.ClrScale = System.Drawing.Color.LightSteelBlue;
       this.diagramParam.ClrTitle = System.Drawing.Color.Gainsboro;
