@@ -26,7 +26,7 @@ namespace QualaTia
 			InitializeComponent();
 
 			if(!(GarroTo.Tools.ShellStuff.IsPlatformCE()) || GarroTo.Tools.ShellStuff.IsPlatformClearCE())
-				mainMenu.MenuItems.Remove(menuItemBack);;
+				mainMenu.MenuItems.Remove(menuItemBack);
 
 			InitFormInfo();
 		}
