@@ -1161,8 +1161,8 @@ namespace QualaTia
 
 		private void contextMenu_Params_Popup(object sender, System.EventArgs e)
 		{
-			menuItem_CheckProc.Checked = ( listView_Params.Items.Count > 0 && listView_Params.SelectedIndices.Count > 0 ) 
-				? listView_Params.Items[listView_Params.SelectedIndices[0]].Checked : false;
+			menuItem_CheckProc.Checked = listView_Params.Items.Count > 0 && listView_Params.SelectedIndices.Count > 0
+				&& listView_Params.Items[listView_Params.SelectedIndices[0]].Checked;
 			
 		}
 
