@@ -463,7 +463,7 @@ namespace QualaTia
 			CtrlsUtils.AlignControl( panelInformer_Errors );
 			CtrlsUtils.AlignControl( panelInformer_Params, Width, Height );
 			CtrlsUtils.AlignControl( panelInformer_ResetECU );
-			if( AppProperties.DiagModeFontSize == 1 )
+			if( AppProperties.DiagModeFontSize == AppProperties.FONTSIZE_LARGE )
 				Handle_MenuItemLargeFont();  
 			if( ShellStuff.IsPlatformClearCE() )
 				WindowState = FormWindowState.Maximized;
@@ -570,11 +570,10 @@ namespace QualaTia
 			switch( scanProcParams.resetECUReslt )
 			{
 				case Params.ResetECUResult.Failed:
-					TxtLib.ShowWarning( "Нет ответа от ЭБУ, либо некорректный ответ. "
-						+ "Возможно сброс адаптаций не был выполнен со стороны ЭБУ." );
+					TxtLib.ShowWarning( TxtLib.msgResetECUFailed );
 					break;
 				case Params.ResetECUResult.Successed:
-					TxtLib.ShowInfo( "Сброс адаптаций выполнен" );
+					TxtLib.ShowInfo( TxtLib.msgResetECUSuccessed );
 					break;
 				case Params.ResetECUResult.NotReady:
 					TxtLib.ShowWarning( TxtLib.msgNotReadyToResetECU );
@@ -963,7 +962,7 @@ namespace QualaTia
 
 		private void menuItem_Help_Click(object sender, System.EventArgs e)
 		{
-			Help.Show( "Diagnostic" );
+			Help.Show( Help.topicDiagnostic );
 		}
 
 		private void menuItem_SaveReport_Click(object sender, EventArgs e)
@@ -1162,8 +1161,8 @@ namespace QualaTia
 
 		private void contextMenu_Params_Popup(object sender, System.EventArgs e)
 		{
-			menuItem_CheckProc.Checked = ( listView_Params.Items.Count > 0 && listView_Params.SelectedIndices.Count > 0 ) 
-				? listView_Params.Items[listView_Params.SelectedIndices[0]].Checked : false;
+			menuItem_CheckProc.Checked = listView_Params.Items.Count > 0 && listView_Params.SelectedIndices.Count > 0
+				&& listView_Params.Items[listView_Params.SelectedIndices[0]].Checked;
 			
 		}
 
@@ -1180,7 +1179,7 @@ namespace QualaTia
 		private void menuItem_LargeFont_Click(object sender, System.EventArgs e)
 		{
 			Handle_MenuItemLargeFont();  
-			AppProperties.DiagModeFontSize = menuItem_LargeFont.Checked ? 1 : 0;
+			AppProperties.DiagModeFontSize = menuItem_LargeFont.Checked ? AppProperties.FONTSIZE_LARGE : AppProperties.FONTSIZE_NORMAL;
 			AppProperties.Save();
 		}
 

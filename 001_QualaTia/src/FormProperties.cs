@@ -15,7 +15,7 @@ namespace QualaTia
         {
             InitializeComponent();
 
-            CtrlsUtils.AdjustFormScale((Form)this, 96f);
+            CtrlsUtils.AdjustFormScale(this, 96f);
 
             mainFormRef = theForm;
             // On desktop PC, temporary view form without Menu (task bar is enough)
@@ -66,7 +66,7 @@ namespace QualaTia
             }
 
 
-            if (AppProperties.COMPortNo != -1 &&
+            if (AppProperties.COMPortNo != AppProperties.COMPORTNO_UNDEFINED &&
                 AppProperties.COMPortNo < comboBox_PortIndex.Items.Count)
                 comboBox_PortIndex.SelectedIndex = AppProperties.COMPortNo;
             
@@ -75,7 +75,7 @@ namespace QualaTia
             {
                 comboBox_COMPerformance.SelectedIndex = AppProperties.COMPerformanceLevel;
             }
-            else comboBox_COMPerformance.SelectedIndex = 2; // default
+            else comboBox_COMPerformance.SelectedIndex = AppProperties.COMPERFORMANCE_MIDDLE; // default
 
             String strSN = AppProperties.AdapterSerialNo;
             string[] subparts = strSN.Split(new Char[] { '-' });
@@ -145,19 +145,19 @@ namespace QualaTia
                             break;
 
                         case VersionInfo.ECUProtocols.OBD_ISO9141:
-                            comboBox_Protocols.Items.Add("ISO 9141");
+                            comboBox_Protocols.Items.Add(TxtLib.protocolOBD_ISO9141);
                             break;
 
                         case VersionInfo.ECUProtocols.OBD_ISO14230:
-                            comboBox_Protocols.Items.Add("ISO 14230");
+                            comboBox_Protocols.Items.Add(TxtLib.protocolOBD_ISO14230);
                             break;
 
                         case VersionInfo.ECUProtocols.OBD_ISO9141_ISO14230:
-                            comboBox_Protocols.Items.Add("ISO 9141/14230");
+                            comboBox_Protocols.Items.Add(TxtLib.protocolOBD_ISO9141_ISO14230);
                             break;
 
                         case VersionInfo.ECUProtocols.OBD_ISO14230_ISO9141:
-                            comboBox_Protocols.Items.Add("ISO 14230/9141");
+                            comboBox_Protocols.Items.Add(TxtLib.protocolOBD_ISO14230_ISO9141);
                             break;
 
                         default:
@@ -282,7 +282,6 @@ namespace QualaTia
             String strOldSN = AppProperties.AdapterSerialNo;
             String strOldPrefix = AppProperties.COMPortPrefix;
             int iOldComNo = AppProperties.COMPortNo;
-            var iOldProto = AppProperties.ECUProtocol;
 
             string tempSN = textBox_SN1.Text + "-" + textBox_SN2.Text +
                 "-" + textBox_SN3.Text + "-" + textBox_SN4.Text;
@@ -300,7 +299,7 @@ namespace QualaTia
             bool isPortChanged = (strOldPrefix != (string) comboBox_PortPrefix.SelectedItem ||
                     iOldComNo != comboBox_PortIndex.SelectedIndex);
 
-            bool isReconnectNeeded = (isPortChanged ? true : isSNchanged);
+            bool isReconnectNeeded = (isPortChanged || isSNchanged);
             
             if (FormTheMain.isAppStarted)
             {
@@ -337,7 +336,7 @@ namespace QualaTia
             {
                 AppProperties.AutoStartTask = combo_Autorun.SelectedIndex;
             }
-            else AppProperties.AutoStartTask = 0; // default
+            else AppProperties.AutoStartTask = AppProperties.AUTOSTART_NOTHING; // default
         }
         private void StoreMotorbikeData()
         {

@@ -364,7 +364,7 @@ namespace QualaTia
       // Show properties if connection properties incomplete -
       // USB or CAN adapter not selected
       if (AppProperties.AdapterSerialNo.Length == 0 ||
-          AppProperties.COMPortNo == -1)
+          AppProperties.COMPortNo == AppProperties.COMPORTNO_UNDEFINED)
       {
         UniForm.ShowDialogOnce(new FormProperties(this));
         this.Focus();
@@ -372,7 +372,7 @@ namespace QualaTia
 
       // Start if min required connection properties available
       if (AppProperties.AdapterSerialNo.Length > 0 &&
-          AppProperties.COMPortNo != -1)
+          AppProperties.COMPortNo != AppProperties.COMPORTNO_UNDEFINED)
       {
         taskMan.Run(TaskMan.TASKID_CONNECT);
       }
@@ -432,15 +432,14 @@ namespace QualaTia
     /// <summary>
     /// Enable menu items from ECU connection state
     /// </summary>
-    private void SetControlsState2()
+    private void SetMenuItemsState()
     {
       menuTripComp.Enabled = AdapterConnected;
       menuItmWarmUp.Enabled = AdapterConnected;
       menuItmQualaTia.Enabled = AdapterConnected;
-      bool b = AppProperties.AdapterSerialNo.Length > 0 &&
-               AppProperties.COMPortNo != -1 &&
+      menuItem_Connect.Enabled = AppProperties.AdapterSerialNo.Length > 0 &&
+               AppProperties.COMPortNo != AppProperties.COMPORTNO_UNDEFINED &&
                !AdapterConnected;
-      menuItem_Connect.Enabled = b;
       menuItem_Disconnect.Enabled = AdapterConnected;
     }
 
@@ -587,7 +586,7 @@ namespace QualaTia
     #region On main menu/buttons handlers
     private void OnMenuPopuping(object sender, System.EventArgs e)
     {
-      SetControlsState2();
+      SetMenuItemsState();
     }
 
     private void miExit_Click(object sender, System.EventArgs e)
@@ -617,7 +616,7 @@ namespace QualaTia
       if (ShellStuff.IsPlatformSmartPhone())
       {
         TxtLib.ShowError(
-          "Данная функция не поддерживается в Smartphone-версии операционной системы Windows Mobile. Для программы QualaTia рекомендуется использовать устройства с полной версией Windows Mobile.");
+          TxtLib.msgNotSupportedOnSmartphone);
        return;
       }
 
@@ -641,7 +640,7 @@ namespace QualaTia
 
     private void miHelp_Click(object sender, System.EventArgs e)
     {
-      Help.Show("Main_Contents");
+      Help.Show(Help.topicMain_Contents);
     }
 
     private void miAbout_Click(object sender, System.EventArgs e)
