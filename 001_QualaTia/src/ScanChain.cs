@@ -443,8 +443,8 @@ namespace QualaTia
 				if (WantLostConnectionDialog())
 				{
 					string capt = (ConnectionWithAdapterIsAlive()) ?
-						"Нет ответа от блока управления двигателем. Повторить попытку соединения с ЭБУ?" :
-						"Нет соединения с адаптером BT-ECU по Bluetooth. Восстановить соединение с адаптером?";
+						TxtLib.msgBadConnectionWithECU :
+						TxtLib.msgBadConnectionWithAdapter;
 					DialogResult res = MessageBox.Show(capt, TxtLib.capRestoringConnection, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
 					if (res == DialogResult.Yes)
 					{
