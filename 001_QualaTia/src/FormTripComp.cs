@@ -847,7 +847,7 @@ public class FormTripComp : UniForm, ScanExecutorForm {
   }
 
   private void miInfo_Click(object sender, System.EventArgs e) {
-    Help.Show("TripComp");
+    Help.Show(Help.topicTripComp);
   }
 
   private void miNightDriving_Click(object sender, EventArgs e) {
