@@ -40,8 +40,8 @@ namespace QualaTia
 				+ @"</div><body></html>";
 
 			// Содержимое патворного окна должно быть не меньше некоторой величины
-			if ( ShellStuff.GetSystemMetrics(0/*SM_CXSCREEN*/) > 240 /*минимальная ширина патворного окна при отображении в нём картинки*/ 
-				&& ShellStuff.GetSystemMetrics(1/*SM_CYSCREEN*/) > 240/*минимальная высота патворного окна при отображении в нём картинки*/ ) 
+			if ( ShellStuff.GetSystemMetrics(ShellStuff.SM_CXSCREEN) > 240 /*минимальная ширина патворного окна при отображении в нём картинки*/ 
+				&& ShellStuff.GetSystemMetrics(ShellStuff.SM_CYSCREEN) > 240/*минимальная высота патворного окна при отображении в нём картинки*/ ) 
 				notification.Icon = Properties.Resources.iconNotification32x32;
 			else
 				notification.Icon = Properties.Resources.iconNotification16x16;
