@@ -204,7 +204,7 @@ namespace QualaTia
 			GarroTo.Tools.CtrlsUtils.AdjustFormScale(this, 96);
 
 			if(!(GarroTo.Tools.ShellStuff.IsPlatformCE()) || GarroTo.Tools.ShellStuff.IsPlatformClearCE())
-				mainMenu.MenuItems.Remove(menuItemBack);;
+				mainMenu.MenuItems.Remove(menuItemBack);
 
 			tripsList = TripsMan.GetTripsList();
 
