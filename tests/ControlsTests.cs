@@ -159,6 +159,22 @@ namespace QualaTia.Tests
 		}
 
 		[Fact]
+		public void InfoBrick_TakenOffItsPan_MouseInputStillOnItsWayIsIgnored()
+		{
+			using (BricksPan pan = new BricksPan())
+			{
+				InfoBrick brick = new InfoBrick();
+				pan.AddBrick(brick);
+				pan.RemoveAllBricks();
+				Assert.Null(brick.Parent);
+				MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 0, 5, 5, 0);
+				Call(brick, "OnMouseMove", e);
+				Call(brick, "OnMouseDown", e);
+				Call(brick, "OnMouseUp", e);
+			}
+		}
+
+		[Fact]
 		public void Thumb_BorderOfTwoPixelsOnEverySide()
 		{
 			using (Thumb t = new Thumb())

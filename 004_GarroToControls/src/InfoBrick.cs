@@ -189,7 +189,7 @@ namespace GarroTo.Controls {
         /// <param name="e"></param>
         protected override void OnMouseDown(MouseEventArgs e) {
             base.OnMouseDown(e);
-            if (e.Button == MouseButtons.Left) {
+            if (e.Button == MouseButtons.Left && this.Parent != null) {
                 ((BricksPan)(this.Parent)).StartDragging(this, e.X, e.Y);
             }
             Focus();
@@ -200,7 +200,7 @@ namespace GarroTo.Controls {
         /// <param name="e"></param>
         protected override void OnMouseUp(MouseEventArgs e) {
             base.OnMouseUp(e);
-            if (e.Button == MouseButtons.Left) {
+            if (e.Button == MouseButtons.Left && this.Parent != null) {
                 ((BricksPan)(this.Parent)).EndDragging(this);
             }
         }
@@ -210,7 +210,8 @@ namespace GarroTo.Controls {
         /// <param name="e"></param>
         protected override void OnMouseMove(MouseEventArgs e) {
             base.OnMouseMove(e);
-            ((BricksPan)(this.Parent)).PerformDragging(this, e.X, e.Y);
+            if (this.Parent != null) // a mouse move already on its way reaches a brick that has left the panel
+                ((BricksPan)(this.Parent)).PerformDragging(this, e.X, e.Y);
         }
         /// <summary>
         /// Event handler for resize of the control
